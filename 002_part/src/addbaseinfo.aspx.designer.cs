@@ -1,0 +1,5 @@
+public partial class System_addbaseinfo
+{
+    protected global::System.Web.UI.WebControls.FileUpload fuBaseLogo;
+    protected global::System.Web.UI.WebControls.TextBox txtBaseName;
+}

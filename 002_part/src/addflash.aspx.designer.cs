@@ -1,0 +1,4 @@
+public partial class System_addflash
+{
+    protected global::System.Web.UI.HtmlControls.HtmlGenericControl navtype;
+}

@@ -1,0 +1,4 @@
+public partial class System_addwartmark
+{
+    protected global::System.Web.UI.WebControls.Literal position;
+}

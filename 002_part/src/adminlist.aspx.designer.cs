@@ -1,0 +1,4 @@
+public partial class System_adminlist
+{
+    protected global::WebControls.PageBar pbComment;
+}

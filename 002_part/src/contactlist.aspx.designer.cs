@@ -1,0 +1,4 @@
+public partial class System_contactlist
+{
+    protected global::WebControls.PageBar pbComment;
+}

@@ -1,0 +1,4 @@
+public partial class System_fieldcolumn
+{
+    protected global::WebControls.PageBar pbComment;
+}

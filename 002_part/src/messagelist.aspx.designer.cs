@@ -1,0 +1,4 @@
+public partial class System_messagelist
+{
+    protected global::WebControls.PageBar pbComment;
+}

@@ -1,0 +1,5 @@
+public partial class System_modlist
+{
+    protected global::WebControls.PageBar pbComment;
+    protected global::System.Web.UI.WebControls.TextBox txtKeyword;
+}

@@ -1,0 +1,4 @@
+public partial class System_orderlist
+{
+    protected global::WebControls.PageBar pbComment;
+}

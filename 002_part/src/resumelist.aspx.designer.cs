@@ -1,0 +1,4 @@
+public partial class System_resumelist
+{
+    protected global::WebControls.PageBar pbComment;
+}

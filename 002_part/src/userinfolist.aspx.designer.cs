@@ -1,0 +1,4 @@
+public partial class System_userinfolist
+{
+    protected global::WebControls.PageBar pbComment;
+}
