@@ -17,6 +17,8 @@ public class test_morethread : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         ThreadDemo(1000);//这里调用了线程开始函数，输入的1000是项目ArrayList的个数
+        threadOne.Join();
+        threadTwo.Join();
     }
 
     //定义变量，下面分别是线程1，线程2，将要进行操作的数组集合
@@ -69,8 +71,8 @@ public class test_morethread : System.Web.UI.Page
     public void ThreadDemo_OnNumberClear(object sender, EventArgs e)
     {
         Response.Write("执行完了，停止了所有线程的执行。");
-        threadTwo.Abort();
-        threadOne.Abort();
+        (Thread.CurrentThread == threadOne ? threadTwo : threadOne).Abort();
+        Thread.CurrentThread.Abort();
     }
     //这个方法的作用就是实现将一个个幸运数字传入集合类 
     public void ThreadDemo(int number)

@@ -35,8 +35,8 @@ public partial class System_DelContent : System.Web.UI.Page
             int numid;
             if(strid[i].ToString().Trim()!="" && int.TryParse(strid[i], out numid))
             {
-                RecordCount = int.Parse(blldelcontent.DeTable(strid[i], tablename, tableid).ToString().Trim());
                 DelFile(tablename, tableid, strid[i]);             
+                RecordCount = int.Parse(blldelcontent.DeTable(strid[i], tablename, tableid).ToString().Trim());
                
             }
         

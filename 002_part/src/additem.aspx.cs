@@ -283,7 +283,7 @@ public partial class System_additem : SystemPage
         string ItemUrl = txtItemUrl.Text.ToString().Trim();
         int ItemType = yiRequest.GetInt("dodItemType", 0);
         int ItemDyn = yiRequest.GetInt("radUser", 0);
-        int PreId = 0;
+        int PreId = yiRequest.GetInt("preid", 0);
         int ItemId = yiRequest.GetInt("id", 0);
         string ItemFolder = txtItemFolder.Text.ToString().Trim();
         string StaticPage = txtStaticPage.Text.ToString().Trim();

@@ -1,0 +1,2 @@
+<%@ Page Language="C#" Inherits="System_center" %>
+<html><body></body></html>
