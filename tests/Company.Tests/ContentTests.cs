@@ -6,7 +6,7 @@ namespace Company.Tests;
 [Collection("site")]
 public class ContentTests(Site site)
 {
-    public static readonly byte[] Png = File.ReadAllBytes(Path.Combine(Site.Repo, "web/templates/default/images/logo.png"));
+    public static readonly byte[] Gif = File.ReadAllBytes(Path.Combine(Site.Repo, "web/templates/default/images/logo.gif"));
 
     static Dictionary<string, string> InfoForm(string title, Dictionary<string, string> more = null)
     {
@@ -38,7 +38,7 @@ public class ContentTests(Site site)
         Assert.Contains("成功执行", b.Postback("System/addfield.aspx?type=3", "BtnSubmit", new() { ["txtFieldName"] = "Painter", ["txtFieldMarker"] = "作者", ["radFieldType"] = "1", ["txtFieldText"] = "", ["txtGradation"] = "1", ["rblPostion"] = "1", ["slIsNullColumn"] = "0" }));
         string url = "System/addInfo.aspx?type=3&itemid=" + top + "&itembigid=" + top;
         Assert.Contains("txtPainter", b.Get(url));
-        string saved = b.Postback(url, "BtnSubmit", InfoForm("日出", new() { ["txtPainter"] = "王五" }), new() { ["file1"] = ("sun.png", Png) });
+        string saved = b.Postback(url, "BtnSubmit", InfoForm("日出", new() { ["txtPainter"] = "王五" }), new() { ["file1"] = ("sun.gif", Gif) });
         Assert.Contains("成功执行", saved);
         string list = b.Get("System/modlist.aspx?type=3&itemid=" + top + "&itembigid=" + top);
         string id = Assert.Single(Ids(list));

@@ -57,10 +57,13 @@ public sealed class Site : IDisposable
 
     public void Dispose()
     {
-        Process.Start("kill", "-TERM -" + process.Id).WaitForExit();
+        kill(-process.Id, 15);
         process.WaitForExit(10000);
         try { Directory.Delete(Root, true); } catch (IOException) { }
     }
+
+    [System.Runtime.InteropServices.DllImport("libc")]
+    static extern int kill(int pid, int signal);
 
     static int FreePort()
     {
