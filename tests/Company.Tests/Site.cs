@@ -45,6 +45,16 @@ public sealed class Site : IDisposable
         throw new Exception("the site did not start");
     }
 
+    /// <summary>Test data that only the public site writes: straight into the site's database file.</summary>
+    public void Sql(string sql)
+    {
+        using var db = new Microsoft.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(Root, "App_Data", "Company.db"));
+        db.Open();
+        using var cmd = db.CreateCommand();
+        cmd.CommandText = sql;
+        cmd.ExecuteNonQuery();
+    }
+
     public Browser NewBrowser() => new Browser(BaseUrl);
 
     /// <summary>A browser signed in as the seeded admin.</summary>

@@ -1,0 +1,99 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Company.Tests;
+
+[Collection("site")]
+public class MemberTests(Site site)
+{
+    static string[] Ids(string list) => Regex.Matches(list, "name='id' type='checkbox' onClick='unselectall\\(\\)' id='id' value='(\\d+)'").Select(m => m.Groups[1].Value).ToArray();
+
+    static Dictionary<string, string> MemberForm(string name, string email) => new()
+    {
+        ["txtUserName"] = name, ["txtUserPassword"] = "pw", ["txtPhone"] = "139", ["txtTel"] = "", ["txtEmail"] = email,
+        ["txtTrueName"] = "", ["txtAddress"] = "", ["txtMailNum"] = "", ["txtUsersType"] = "1",
+    };
+
+    string AddMember(Browser b, string name)
+    {
+        Assert.Contains("成功执行", b.Postback("System/adduserinfo.aspx", "BtnSubmit", MemberForm(name, name + "@example.com")));
+        string list = b.Get("System/userinfolist.aspx");
+        int at = list.IndexOf(">" + name + "<");
+        return Regex.Matches(list.Substring(0, at), "value='(\\d+)'").Last().Groups[1].Value;
+    }
+
+    [Fact]
+    public void ListAddEditAndDeleteMembers()
+    {
+        var b = site.Admin();
+        Assert.Contains("name=\"txtEmail\"", b.Get("System/adduserinfo.aspx"));
+        string id = AddMember(b, "member1");
+        Assert.Contains("value=\"member1@example.com\"", b.Get("System/userInfo.aspx?userid=" + id));
+        Assert.Contains("成功执行", b.Postback("System/userInfo.aspx?userid=" + id, "BtnSubmit", MemberForm("member1", "new@example.com")));
+        Assert.Contains("value=\"new@example.com\"", b.Get("System/userInfo.aspx?userid=" + id));
+        b.Postback("System/userinfolist.aspx", "Button1", new() { ["id"] = id });
+        Assert.DoesNotContain(">member1<", b.Get("System/userinfolist.aspx"));
+    }
+
+    [Fact]
+    public void MessagesAllOrOneMembersAndAnswer()
+    {
+        var b = site.Admin();
+        string id = AddMember(b, "writer");
+        site.Sql("insert into Message (InfoTitle, Info, UserInfoId, Type) values ('会员留言', '你好', " + id + ", 0), ('游客留言', '问题', 0, 0)");
+        Assert.Equal(2, Ids(b.Get("System/messagelist.aspx")).Length);
+        string own = b.Get("System/messagelist.aspx?userid=" + id);
+        string messageId = Assert.Single(Ids(own));
+        Assert.Contains("会员留言", own);
+        Assert.Contains("未回复留言：<span style=\"color:#FF0000\">2</span>", b.Get("System/systeminfo.aspx"));
+        string page = "System/messageinfo.aspx?id=" + messageId;
+        Assert.Contains("你好", b.Get(page));
+        Assert.Contains("成功执行", b.Postback(page, "BtnSubmit", new() { ["txtInfoTitle"] = "会员留言", ["txtInfo"] = "你好", ["txtPeoper"] = "客服", ["txtType"] = "1", ["txtReInfo"] = "已处理" }));
+        Assert.Contains("已处理</textarea>", b.Get(page));
+        Assert.Contains("生效", b.Get("System/messagelist.aspx?userid=" + id));
+    }
+
+    [Fact]
+    public void OrdersListAndShow()
+    {
+        var b = site.Admin();
+        b.Postback("System/additem.aspx?type=1", "BtnSubmit", ItemTests.ItemForm("商城", "4", "shop"));
+        string top = ItemTests.IdOf(b, "商城");
+        b.Postback("System/addInfo.aspx?type=4&itemid=" + top + "&itembigid=" + top, "BtnSubmit", new()
+        {
+            ["txtInfoTitle"] = "茶叶", ["FCKeditor1"] = "", ["drpitemtwo"] = "0", ["drpitemthree"] = "0", ["txtSeoKeyword"] = "", ["txtSeoDescription"] = "",
+            ["txtClickNum"] = "0", ["txtStaticPage"] = "", ["Link"] = "", ["txtProductMoney"] = "20",
+        });
+        string productId = Ids(b.Get("System/modlist.aspx?type=4&itemid=" + top + "&itembigid=" + top)).Single();
+        site.Sql("insert into OrderList (UserID, ShopID, ShopNum, Price, AddTime) values ('abcdefghijklmnop', '" + productId + ",', '3,', 60, datetime('now','localtime'))");
+        string list = b.Get("System/orderlist.aspx");
+        Assert.Contains("未注册用户", list);
+        Assert.Contains("茶叶&nbsp;&nbsp;*&nbsp;&nbsp;<strong>3</strong>", list);
+        Assert.Contains("今日订单：<span style=\"color:#FF0000\">1</span>", b.Get("System/systeminfo.aspx"));
+        string link = Regex.Match(list, "href=\"(orderInfo.aspx\\?id=\\d+)\"").Groups[1].Value;
+        string order = b.Get("System/" + link);
+        Assert.Contains("茶叶", order);
+        Assert.Contains("60", order);
+    }
+
+    [Fact]
+    public void ResumesUnreadThenReadAfterOpening()
+    {
+        var b = site.Admin();
+        b.Postback("System/additem.aspx?type=1", "BtnSubmit", ItemTests.ItemForm("招聘", "7", "jobs"));
+        string top = ItemTests.IdOf(b, "招聘");
+        b.Postback("System/addInfo.aspx?type=7&itemid=" + top + "&itembigid=" + top, "BtnSubmit", new()
+        {
+            ["txtInfoTitle"] = "工程师", ["FCKeditor1"] = "", ["drpitemtwo"] = "0", ["drpitemthree"] = "0", ["txtSeoKeyword"] = "", ["txtSeoDescription"] = "",
+            ["txtClickNum"] = "0", ["txtStaticPage"] = "", ["Link"] = "",
+        });
+        string jobId = Ids(b.Get("System/modlist.aspx?type=7&itemid=" + top + "&itembigid=" + top)).Single();
+        site.Sql("insert into Resume (JobId, ItemId, UserInfoId) values (" + jobId + ", " + top + ", 0)");
+        string list = b.Get("System/resumelist.aspx");
+        Assert.Contains("工程师", list);
+        Assert.Contains("未阅", list);
+        string resumeId = Ids(list).Single();
+        Assert.Contains("工程师", b.Get("System/resumeinfo.aspx?id=" + resumeId + "&itemid=" + top));
+        Assert.Contains("已阅", b.Get("System/resumelist.aspx"));
+    }
+}

@@ -1,0 +1,8 @@
+<%@ Page Language="C#" Inherits="System_orderinfo" %>
+<html>
+<body>
+<table>
+<%= stroderinfo %>
+</table>
+</body>
+</html>

@@ -1,0 +1,11 @@
+<%@ Page Language="C#" Inherits="System_resumeinfo" %>
+<html>
+<body>
+<form id="form1" runat="server">
+<table>
+<%= strjoinjob %>
+</table>
+<asp:Button ID="BtnSubmit" runat="server" Text="返回" OnClick="BtnSubmit_Click" />
+</form>
+</body>
+</html>

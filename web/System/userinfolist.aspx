@@ -1,0 +1,14 @@
+<%@ Page Language="C#" Inherits="System_userinfolist" %>
+<html>
+<head><script type="text/javascript">function unselectall() { }</script></head>
+<body>
+<form id="form1" runat="server">
+<table>
+<%= reitemmod %>
+</table>
+<webdiyer:PageBar ID="pbComment" runat="server" />
+<asp:Button ID="Button1" runat="server" Text="删除选中" OnClick="Button1_Click" />
+<asp:Button ID="BtnSubmit" runat="server" Text="添加会员" OnClick="BtnSubmit_Click" />
+</form>
+</body>
+</html>
