@@ -85,7 +85,10 @@ static class Program
                 WriteMessage(stream, reply.ToArray());
             }
         }
-        catch (IOException) { }
+        catch (Exception e) when (e is IOException || e is ArgumentException || e is NotSupportedException)
+        {
+            // A broken or unsupported request ends this connection only.
+        }
         finally { client.Close(); }
     }
 

@@ -8,7 +8,7 @@ public class ContentTests(Site site)
 {
     public static readonly byte[] Gif = File.ReadAllBytes(Path.Combine(Site.Repo, "web/templates/default/images/logo.gif"));
 
-    static Dictionary<string, string> InfoForm(string title, Dictionary<string, string> more = null)
+    public static Dictionary<string, string> InfoForm(string title, Dictionary<string, string> more = null)
     {
         var form = new Dictionary<string, string>
         {
@@ -28,7 +28,7 @@ public class ContentTests(Site site)
         return (top, ItemTests.IdOf(b, name + "子类"));
     }
 
-    static string[] Ids(string list) => Regex.Matches(list, "name='id' type='checkbox' onClick='unselectall\\(\\)' id='id' value='(\\d+)'").Select(m => m.Groups[1].Value).ToArray();
+    public static string[] Ids(string list) => Regex.Matches(list, "name='id' type='checkbox' onClick='unselectall\\(\\)' id='id' value='(\\d+)'").Select(m => m.Groups[1].Value).ToArray();
 
     [Fact]
     public void AddContentWithCustomFieldAndPictureThenEditMoveAndDelete()

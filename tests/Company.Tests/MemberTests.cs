@@ -6,8 +6,6 @@ namespace Company.Tests;
 [Collection("site")]
 public class MemberTests(Site site)
 {
-    static string[] Ids(string list) => Regex.Matches(list, "name='id' type='checkbox' onClick='unselectall\\(\\)' id='id' value='(\\d+)'").Select(m => m.Groups[1].Value).ToArray();
-
     static Dictionary<string, string> MemberForm(string name, string email) => new()
     {
         ["txtUserName"] = name, ["txtUserPassword"] = "pw", ["txtPhone"] = "139", ["txtTel"] = "", ["txtEmail"] = email,
@@ -41,9 +39,9 @@ public class MemberTests(Site site)
         var b = site.Admin();
         string id = AddMember(b, "writer");
         site.Sql("insert into Message (InfoTitle, Info, UserInfoId, Type) values ('会员留言', '你好', " + id + ", 0), ('游客留言', '问题', 0, 0)");
-        Assert.Equal(2, Ids(b.Get("System/messagelist.aspx")).Length);
+        Assert.Equal(2, ContentTests.Ids(b.Get("System/messagelist.aspx")).Length);
         string own = b.Get("System/messagelist.aspx?userid=" + id);
-        string messageId = Assert.Single(Ids(own));
+        string messageId = Assert.Single(ContentTests.Ids(own));
         Assert.Contains("会员留言", own);
         Assert.Contains("未回复留言：<span style=\"color:#FF0000\">2</span>", b.Get("System/systeminfo.aspx"));
         string page = "System/messageinfo.aspx?id=" + messageId;
@@ -59,12 +57,8 @@ public class MemberTests(Site site)
         var b = site.Admin();
         b.Postback("System/additem.aspx?type=1", "BtnSubmit", ItemTests.ItemForm("商城", "4", "shop"));
         string top = ItemTests.IdOf(b, "商城");
-        b.Postback("System/addInfo.aspx?type=4&itemid=" + top + "&itembigid=" + top, "BtnSubmit", new()
-        {
-            ["txtInfoTitle"] = "茶叶", ["FCKeditor1"] = "", ["drpitemtwo"] = "0", ["drpitemthree"] = "0", ["txtSeoKeyword"] = "", ["txtSeoDescription"] = "",
-            ["txtClickNum"] = "0", ["txtStaticPage"] = "", ["Link"] = "", ["txtProductMoney"] = "20",
-        });
-        string productId = Ids(b.Get("System/modlist.aspx?type=4&itemid=" + top + "&itembigid=" + top)).Single();
+        b.Postback("System/addInfo.aspx?type=4&itemid=" + top + "&itembigid=" + top, "BtnSubmit", ContentTests.InfoForm("茶叶", new() { ["txtProductMoney"] = "20" }));
+        string productId = ContentTests.Ids(b.Get("System/modlist.aspx?type=4&itemid=" + top + "&itembigid=" + top)).Single();
         site.Sql("insert into OrderList (UserID, ShopID, ShopNum, Price, AddTime) values ('abcdefghijklmnop', '" + productId + ",', '3,', 60, datetime('now','localtime'))");
         string list = b.Get("System/orderlist.aspx");
         Assert.Contains("未注册用户", list);
@@ -82,17 +76,13 @@ public class MemberTests(Site site)
         var b = site.Admin();
         b.Postback("System/additem.aspx?type=1", "BtnSubmit", ItemTests.ItemForm("招聘", "7", "jobs"));
         string top = ItemTests.IdOf(b, "招聘");
-        b.Postback("System/addInfo.aspx?type=7&itemid=" + top + "&itembigid=" + top, "BtnSubmit", new()
-        {
-            ["txtInfoTitle"] = "工程师", ["FCKeditor1"] = "", ["drpitemtwo"] = "0", ["drpitemthree"] = "0", ["txtSeoKeyword"] = "", ["txtSeoDescription"] = "",
-            ["txtClickNum"] = "0", ["txtStaticPage"] = "", ["Link"] = "",
-        });
-        string jobId = Ids(b.Get("System/modlist.aspx?type=7&itemid=" + top + "&itembigid=" + top)).Single();
+        b.Postback("System/addInfo.aspx?type=7&itemid=" + top + "&itembigid=" + top, "BtnSubmit", ContentTests.InfoForm("工程师"));
+        string jobId = ContentTests.Ids(b.Get("System/modlist.aspx?type=7&itemid=" + top + "&itembigid=" + top)).Single();
         site.Sql("insert into Resume (JobId, ItemId, UserInfoId) values (" + jobId + ", " + top + ", 0)");
         string list = b.Get("System/resumelist.aspx");
         Assert.Contains("工程师", list);
         Assert.Contains("未阅", list);
-        string resumeId = Ids(list).Single();
+        string resumeId = ContentTests.Ids(list).Single();
         Assert.Contains("工程师", b.Get("System/resumeinfo.aspx?id=" + resumeId + "&itemid=" + top));
         Assert.Contains("已阅", b.Get("System/resumelist.aspx"));
     }

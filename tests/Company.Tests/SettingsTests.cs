@@ -77,7 +77,7 @@ public class SettingsTests(Site site)
         Assert.Contains("value=\"水印\"", form);
         b.Postback("System/additem.aspx?type=1", "BtnSubmit", ItemTests.ItemForm("资料下载", "5", "files"));
         string top = ItemTests.IdOf(b, "资料下载");
-        string big = b.Postback("System/addInfo.aspx?type=5&itemid=" + top + "&itembigid=" + top, "BtnSubmit", new() { ["txtInfoTitle"] = "大文件", ["FCKeditor1"] = "", ["txtClickNum"] = "0", ["txtStaticPage"] = "", ["Link"] = "" }, new() { ["file1"] = ("big.gif", new byte[2000]) });
+        string big = b.Postback("System/addInfo.aspx?type=5&itemid=" + top + "&itembigid=" + top, "BtnSubmit", ContentTests.InfoForm("大文件"), new() { ["file1"] = ("big.gif", new byte[2000]) });
         Assert.Contains("上传文件大小超过限制", big);
         fields["txtImgFormat"] = "jpg,gif,png,bmp";
         fields["txtImgSiz"] = "2048000";

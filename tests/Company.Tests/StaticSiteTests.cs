@@ -12,11 +12,7 @@ public class StaticSiteTests(Site site)
         var b = site.Admin();
         b.Postback("System/additem.aspx?type=1", "BtnSubmit", ItemTests.ItemForm("产品中心", "4", "products"));
         string top = ItemTests.IdOf(b, "产品中心");
-        b.Postback("System/addInfo.aspx?type=4&itemid=" + top + "&itembigid=" + top, "BtnSubmit", new()
-        {
-            ["txtInfoTitle"] = "好产品", ["FCKeditor1"] = "产品说明", ["drpitemtwo"] = "0", ["drpitemthree"] = "0", ["txtSeoKeyword"] = "",
-            ["txtSeoDescription"] = "", ["txtClickNum"] = "0", ["txtStaticPage"] = "good", ["Link"] = "", ["txtProductMoney"] = "9.5",
-        });
+        b.Postback("System/addInfo.aspx?type=4&itemid=" + top + "&itembigid=" + top, "BtnSubmit", ContentTests.InfoForm("好产品", new() { ["FCKeditor1"] = "产品说明", ["txtStaticPage"] = "good", ["txtProductMoney"] = "9.5" }));
         Assert.Contains("staticpage.aspx?type=4", b.Get("System/staticpage.aspx"));
         Assert.Contains("成功执行", b.Get("System/staticpage.aspx?all=1"));
         string home = File.ReadAllText(Path.Combine(site.Root, "index.html"));
@@ -35,11 +31,7 @@ public class StaticSiteTests(Site site)
         var b = site.Admin();
         b.Postback("System/additem.aspx?type=1", "BtnSubmit", ItemTests.ItemForm("公告", "2", "notice"));
         string top = ItemTests.IdOf(b, "公告");
-        b.Postback("System/addInfo.aspx?type=2&itemid=" + top + "&itembigid=" + top, "BtnSubmit", new()
-        {
-            ["txtInfoTitle"] = "通知", ["FCKeditor1"] = "x", ["drpitemtwo"] = "0", ["drpitemthree"] = "0", ["txtSeoKeyword"] = "",
-            ["txtSeoDescription"] = "", ["txtClickNum"] = "0", ["txtStaticPage"] = "", ["Link"] = "",
-        });
+        b.Postback("System/addInfo.aspx?type=2&itemid=" + top + "&itembigid=" + top, "BtnSubmit", ContentTests.InfoForm("通知"));
         string page = File.ReadAllText(Directory.GetFiles(Path.Combine(site.Root, "notice")).Single(f => Regex.IsMatch(f, "index\\d+\\.html$")));
         var call = Regex.Match(page, "showClick\\((\\d+), (\\d+), \"([^\"]+)\"\\)");
         var visitor = site.NewBrowser();
