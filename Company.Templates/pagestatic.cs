@@ -14,6 +14,9 @@ namespace Company.Templates
     {
         private readonly Company.BLL.Item bllitem = new Company.BLL.Item();
         private readonly Company.BLL.InTable bllintable = new Company.BLL.InTable();
+        // 一次生成中各模板填好全站信息后的内容，页面只再换标题
+        private readonly System.Collections.Generic.Dictionary<string, string> filled = new System.Collections.Generic.Dictionary<string, string>();
+        private string siteName;
 
         private static string Site(string path)
         {
@@ -164,6 +167,15 @@ namespace Company.Templates
         /// </summary>
         private string Fill(string template, string title)
         {
+            if (!filled.ContainsKey(template))
+            {
+                filled[template] = FillSite(template);
+            }
+            return filled[template].Replace("{$Title}", Encode(title == "" ? siteName : title));
+        }
+
+        private string FillSite(string template)
+        {
             string style = Para("cyclostyle");
             string html = File.ReadAllText(Site("templates/" + style + "/" + template), Encoding.UTF8);
             DataRow baseinfo = new Company.BLL.BaseInfo().GetBaseInfo().Rows[0];
@@ -193,8 +205,8 @@ namespace Company.Templates
             {
                 contacts += "<li>" + Encode(contact["contact_title"].InnerText) + " QQ:" + Encode(contact["contact_qq"].InnerText) + "</li>";
             }
-            return html.Replace("{$Title}", Encode(title == "" ? baseinfo["BaseName"] : title))
-                .Replace("{$SiteName}", Encode(baseinfo["BaseName"]))
+            siteName = baseinfo["BaseName"].ToString();
+            return html.Replace("{$SiteName}", Encode(baseinfo["BaseName"]))
                 .Replace("{$Logo}", baseinfo["BaseLogo"].ToString().Trim() == "" ? "" : "<img src=\"/UploadImg/" + Encode(baseinfo["BaseLogo"]) + "\" alt=\"" + Encode(baseinfo["BaseName"]) + "\" />")
                 .Replace("{$Keywords}", Encode(baseinfo["SeoKeyword"]))
                 .Replace("{$Description}", Encode(baseinfo["SeoDescription"]))
