@@ -109,15 +109,25 @@ public class SettingsTests(Site site)
     public void DefaultAndColumnBanners()
     {
         var b = site.Admin();
-        Assert.Contains("成功执行", b.Postback("System/addflash.aspx?type=1", "BtnSubmit", new() { ["Link"] = "http://example.com/a" }, new() { ["File"] = ("a.gif", ContentTests.Gif) }));
-        Assert.Contains("http://example.com/a", b.Get("System/addflash.aspx?type=1"));
+        string stored = b.Postback("System/flashlist.aspx", "BtnSubmit");
+        Assert.EndsWith("addflash.aspx?type=1", b.LastUrl);
+        Assert.Contains("name=\"File\" type=\"file\"", stored);
+        Assert.Contains("value=\"/\"/><input name=\"button1\" id=\"button1\" type=\"button\" value=\"增加上传文件\"", stored);
+        Assert.Contains("成功执行", b.Postback("System/addflash.aspx?type=1", "BtnSubmit", null, new() { ["File"] = ("a.gif", ContentTests.Gif) }, ("Link", "/"), ("Link", "http://example.com/a")));
+        string both = b.Get("System/addflash.aspx?type=1");
+        Assert.Equal(2, Regex.Matches(both, "value=\"增加上传文件\"").Count);
+        Assert.Contains("value=\"/\"", both);
+        Assert.Contains("value=\"http://example.com/a\"", both);
+        string added = Path.GetFileName(Directory.GetFiles(Path.Combine(site.Root, "FlashImg")).Single(f => !f.EndsWith("default.gif")));
+        b.Get("System/staticpage.aspx?all=1");
+        Assert.Contains("<a href=\"/\"><img src=\"/FlashImg/default.gif\" width=\"960\" height=\"240\" /></a><a href=\"http://example.com/a\"><img src=\"/FlashImg/" + added + "\"", File.ReadAllText(Path.Combine(site.Root, "index.html")));
         b.Postback("System/additem.aspx?type=1", "BtnSubmit", ItemTests.ItemForm("案例", "3", "cases"));
         string top = ItemTests.IdOf(b, "案例");
         Assert.Contains("addflash.aspx?id=" + top, b.Get("System/flashlist.aspx"));
         Assert.Contains("成功执行", b.Postback("System/addflash.aspx?id=" + top, "BtnSubmit", new() { ["nav"] = "3", ["Link"] = "http://example.com/b" }, new() { ["File"] = ("b.gif", ContentTests.Gif) }));
         Assert.Contains("单张图片", b.Get("System/flashlist.aspx"));
         Assert.Contains("http://example.com/b", b.Get("System/addflash.aspx?id=" + top));
-        Assert.Equal(2, Directory.GetFiles(Path.Combine(site.Root, "FlashImg")).Length);
+        Assert.Equal(3, Directory.GetFiles(Path.Combine(site.Root, "FlashImg")).Length);
     }
 
     [Fact]

@@ -123,8 +123,8 @@ public sealed class Browser
 
     public byte[] GetBytes(string url) => client.GetByteArrayAsync(url).Result;
 
-    /// <summary>GET the page, then POST its hidden fields, the given fields and the button's name.</summary>
-    public string Postback(string url, string button, Dictionary<string, string> fields = null, Dictionary<string, (string name, byte[] data)> files = null)
+    /// <summary>GET the page, then POST its hidden fields, the given fields (repeated ones in more) and the button's name.</summary>
+    public string Postback(string url, string button, Dictionary<string, string> fields = null, Dictionary<string, (string name, byte[] data)> files = null, params (string name, string value)[] more)
     {
         string page = Get(url);
         var form = new MultipartFormDataContent();
@@ -133,6 +133,7 @@ public sealed class Browser
             form.Add(new StringContent(WebUtility.HtmlDecode(m.Groups[2].Value)), m.Groups[1].Value);
         }
         foreach (var f in fields ?? new()) form.Add(new StringContent(f.Value), f.Key);
+        foreach (var f in more) form.Add(new StringContent(f.value), f.name);
         foreach (var f in files ?? new()) form.Add(new ByteArrayContent(f.Value.data), f.Key, f.Value.name);
         if (button != null) form.Add(new StringContent("x"), button);
         var request = new HttpRequestMessage(HttpMethod.Post, url) { Content = form };
