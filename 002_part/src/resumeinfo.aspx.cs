@@ -40,7 +40,7 @@ public partial class System_resumeinfo : SystemPage
         DataTable dtjob = new Company.BLL.InTable().GetMod(7, "1=1", 0, 0);
         for (int i = 0; i < dtjob.Rows.Count; i++)
         {
-            strReInt += "<option value=\"" + dtjob.Rows[i]["JobId"].ToString().Trim() + "\">" + dtjob.Rows[i]["InfoTitle"].ToString().Trim() + "</option>\r\n";
+            strReInt += "<option value=\"" + dtjob.Rows[i]["JobId"].ToString().Trim() + "\"" + (dtjob.Rows[i]["JobId"].ToString().Trim() == dtvalue.Rows[0]["JobId"].ToString().Trim() ? " selected=\"selected\"" : "") + ">" + dtjob.Rows[i]["InfoTitle"].ToString().Trim() + "</option>\r\n";
         }
         strReInt += "</select></td></tr>\r\n";
 

@@ -23,6 +23,15 @@ public partial class System_resumelist : SystemPage
             Remark = " UserInfoId="+int.Parse(Request["userid"].ToString().Trim())+"";
         }
         reitemmod = ReGetModByType();
+        try
+        {
+            pbComment.RecordCount = int.Parse(bllintable.GetMod(8, Remark, pbComment.CurrentPage - 1, pbComment.PageSize).Rows[0]["countpage"].ToString().Trim());
+        }
+        catch
+        {
+
+            pbComment.RecordCount = 0;
+        }
 
     }
     /// <summary>

@@ -27,8 +27,12 @@ public class MemberTests(Site site)
         Assert.Contains("name=\"txtEmail\"", b.Get("System/adduserinfo.aspx"));
         string id = AddMember(b, "member1");
         Assert.Contains("value=\"member1@example.com\"", b.Get("System/userInfo.aspx?userid=" + id));
-        Assert.Contains("成功执行", b.Postback("System/userInfo.aspx?userid=" + id, "BtnSubmit", MemberForm("member1", "new@example.com")));
-        Assert.Contains("value=\"new@example.com\"", b.Get("System/userInfo.aspx?userid=" + id));
+        var edit = MemberForm("member1", "new@example.com");
+        edit["txtAddress"] = "Room <B> 3";
+        Assert.Contains("成功执行", b.Postback("System/userInfo.aspx?userid=" + id, "BtnSubmit", edit));
+        string shown = b.Get("System/userInfo.aspx?userid=" + id);
+        Assert.Contains("value=\"new@example.com\"", shown);
+        Assert.Contains("value=\"Room &lt;B&gt; 3\"", shown);
         b.Postback("System/userinfolist.aspx", "Button1", new() { ["id"] = id });
         Assert.DoesNotContain(">member1<", b.Get("System/userinfolist.aspx"));
     }
@@ -38,15 +42,15 @@ public class MemberTests(Site site)
     {
         var b = site.Admin();
         string id = AddMember(b, "writer");
-        site.Sql("insert into Message (InfoTitle, Info, UserInfoId, Type) values ('会员留言', '你好', " + id + ", 0), ('游客留言', '问题', 0, 0)");
+        site.Sql("insert into Message (InfoTitle, Info, UserInfoId, Type) values ('会员留言', 'Is 5<x ok? <b>urgent</b>', " + id + ", 0), ('游客留言', '问题', 0, 0)");
         Assert.Equal(2, ContentTests.Ids(b.Get("System/messagelist.aspx")).Length);
         string own = b.Get("System/messagelist.aspx?userid=" + id);
         string messageId = Assert.Single(ContentTests.Ids(own));
         Assert.Contains("会员留言", own);
         Assert.Contains("未回复留言：<span style=\"color:#FF0000\">2</span>", b.Get("System/systeminfo.aspx"));
         string page = "System/messageinfo.aspx?id=" + messageId;
-        Assert.Contains("你好", b.Get(page));
-        Assert.Contains("成功执行", b.Postback(page, "BtnSubmit", new() { ["txtInfoTitle"] = "会员留言", ["txtInfo"] = "你好", ["txtPeoper"] = "客服", ["txtType"] = "1", ["txtReInfo"] = "已处理" }));
+        Assert.Contains("Is 5&lt;x ok? &lt;b&gt;urgent&lt;/b&gt;</textarea>", b.Get(page));
+        Assert.Contains("成功执行", b.Postback(page, "BtnSubmit", new() { ["txtInfoTitle"] = "会员留言", ["txtInfo"] = "Is 5<x ok? <b>urgent</b>", ["txtPeoper"] = "客服", ["txtType"] = "1", ["txtReInfo"] = "已处理" }));
         Assert.Contains("已处理</textarea>", b.Get(page));
         Assert.Contains("生效", b.Get("System/messagelist.aspx?userid=" + id));
     }
@@ -71,19 +75,23 @@ public class MemberTests(Site site)
     }
 
     [Fact]
-    public void ResumesUnreadThenReadAfterOpening()
+    public void ResumesPagedUnreadThenReadWithTheirJob()
     {
         var b = site.Admin();
         b.Postback("System/additem.aspx?type=1", "BtnSubmit", ItemTests.ItemForm("招聘", "7", "jobs"));
         string top = ItemTests.IdOf(b, "招聘");
         b.Postback("System/addInfo.aspx?type=7&itemid=" + top + "&itembigid=" + top, "BtnSubmit", ContentTests.InfoForm("工程师"));
-        string jobId = ContentTests.Ids(b.Get("System/modlist.aspx?type=7&itemid=" + top + "&itembigid=" + top)).Single();
-        site.Sql("insert into Resume (JobId, ItemId, UserInfoId) values (" + jobId + ", " + top + ", 0)");
+        b.Postback("System/addInfo.aspx?type=7&itemid=" + top + "&itembigid=" + top, "BtnSubmit", ContentTests.InfoForm("设计师"));
+        string[] jobs = ContentTests.Ids(b.Get("System/modlist.aspx?type=7&itemid=" + top + "&itembigid=" + top));
+        site.Sql("insert into Resume (JobId, ItemId, UserInfoId) values " + string.Join(", ", Enumerable.Repeat("(" + jobs[1] + ", " + top + ", 0)", 24)) + ", (" + jobs[0] + ", " + top + ", 0)");
         string list = b.Get("System/resumelist.aspx");
         Assert.Contains("工程师", list);
         Assert.Contains("未阅", list);
-        string resumeId = ContentTests.Ids(list).Single();
-        Assert.Contains("工程师", b.Get("System/resumeinfo.aspx?id=" + resumeId + "&itemid=" + top));
+        Assert.Contains("共25条 第1/2页", list);
+        Assert.Equal(20, ContentTests.Ids(list).Length);
+        Assert.Equal(5, ContentTests.Ids(b.Get("System/resumelist.aspx" + Regex.Match(list, "<a href=\"([^\"]+)\">下一页</a>").Groups[1].Value)).Length);
+        string resumeId = ContentTests.Ids(list)[0];
+        Assert.Contains("<option value=\"" + jobs[0] + "\" selected=\"selected\">设计师</option>", b.Get("System/resumeinfo.aspx?id=" + resumeId + "&itemid=" + top));
         Assert.Contains("已阅", b.Get("System/resumelist.aspx"));
     }
 }

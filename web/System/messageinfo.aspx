@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Inherits="System_messageinfo" %>
+<%@ Page Language="C#" Inherits="System_messageinfo" ValidateRequest="false" %>
 <script runat="server">
     System.Data.DataRow message;
     string Value(string column) { return message == null ? "" : HttpUtility.HtmlEncode(message[column].ToString()); }

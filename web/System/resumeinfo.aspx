@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Inherits="System_resumeinfo" %>
+<%@ Page Language="C#" Inherits="System_resumeinfo" ValidateRequest="false" %>
 <html>
 <body>
 <form id="form1" runat="server">

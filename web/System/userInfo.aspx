@@ -1,4 +1,4 @@
-<%@ Page Language="C#" Inherits="System_userInfo" %>
+<%@ Page Language="C#" Inherits="System_userInfo" ValidateRequest="false" %>
 <script runat="server">
     System.Data.DataRow user;
     string Value(string column) { return user == null ? "" : HttpUtility.HtmlAttributeEncode(user[column].ToString()); }
