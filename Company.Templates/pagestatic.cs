@@ -91,7 +91,7 @@ namespace Company.Templates
                 return;
             }
             DataTable fields = new Company.BLL.Field().GetFieldByType(type);
-            foreach (DataRow record in bllintable.GetMod(type, remark, 0, 0).Rows)
+            foreach (DataRow record in bllintable.GetMod(type, "ItemId=" + id, 0, 0).Rows)
             {
                 string fieldHtml = "";
                 foreach (DataRow field in fields.Rows)

@@ -59,6 +59,12 @@ public class ContentTests(Site site)
         b.Postback("System/modlist.aspx?type=3&itemid=" + top + "&itembigid=" + top, "Button1", new() { ["id"] = id });
         Assert.Empty(Ids(b.Get("System/modlist.aspx?type=3&itemid=" + top + "&itembigid=" + top)));
         Assert.False(File.Exists(Path.Combine(site.Root, "pictures", "index" + id + ".html")), "static page removed");
+
+        b.Postback(url, "BtnSubmit", InfoForm("晚霞", new() { ["drpitemtwo"] = sub, ["txtPainter"] = "" }));
+        string subId = Assert.Single(Ids(b.Get("System/modlist.aspx?type=3&itemid=" + top + "&itembigid=" + top)));
+        Assert.True(File.Exists(Path.Combine(site.Root, "pictures", "sub" + subId + ".html")), "page in its own column");
+        b.Postback("System/modlist.aspx?type=3&itemid=" + top + "&itembigid=" + top, "Button1", new() { ["id"] = subId });
+        Assert.DoesNotContain(Directory.GetFiles(site.Root, "*.html", SearchOption.AllDirectories), f => File.ReadAllText(f).Contains("showClick(" + subId + ", 3,"));
     }
 
     [Fact]
