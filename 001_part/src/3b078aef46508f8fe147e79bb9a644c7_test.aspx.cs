@@ -47,21 +47,26 @@ public class test_morethread : System.Web.UI.Page
             // Reading index 0 and removing it must stay inside this lock so the two threads never
             // print the same item.
             System.Threading.Monitor.Enter(this);
-            
-            //判断集合的个数是不是为0，如果为0则是空的，触发事件输出运行完毕
-            retString = (string)stringList[0];
-
-            Response.Write(Thread.CurrentThread.Name + "删除了" + retString);
-
-            stringList.RemoveAt(0);
-            // The event is raised once, by whichever thread removes the last item, while it still
-            // holds the lock.
-            if (stringList.Count == 0)
+            try
             {
-                OnNumberClear(this, new EventArgs());
+                //判断集合的个数是不是为0，如果为0则是空的，触发事件输出运行完毕
+                retString = (string)stringList[0];
+
+                Response.Write(Thread.CurrentThread.Name + "删除了" + retString);
+
+                stringList.RemoveAt(0);
+                // The event is raised once, by whichever thread removes the last item, while it still
+                // holds the lock.
+                if (stringList.Count == 0)
+                {
+                    OnNumberClear(this, new EventArgs());
+                }
             }
-            
-            System.Threading.Monitor.Exit(this);
+            finally
+            {
+                // Released on every way out, the thread's own abort included.
+                System.Threading.Monitor.Exit(this);
+            }
             //(long millisecondsTimeout)方法暂停当前线程指定的毫秒数
             //参数为0代表不等待 
             Thread.Sleep(5);

@@ -19,6 +19,6 @@ public class test_Default2 : System.Web.UI.Page
     {
         // HtmlEncode makes the echoed value show as text rather than markup; Trim drops
         // surrounding whitespace.
-        Response.Write(HttpUtility.HtmlEncode(Request["SecretFlag"].ToString().Trim()));
+        Response.Write(HttpUtility.HtmlEncode((Request["SecretFlag"] ?? "").Trim()));
     }
 }
