@@ -33,9 +33,18 @@ namespace Company.DAL
             return SqlHelper.Insert("insert into " + Table + " (" + string.Join(",", columns) + ") values (@" + string.Join(",@", columns) + ")", args);
         }
 
+        /// <summary>
+        /// 点击数加1；ReMark（来自请求，形如NewsId=12）只取其中的ID，作为参数
+        /// </summary>
         public int UpTableClickNum(int ModId, int Type, string ReMark)
         {
-            return SqlHelper.Execute("update " + TableName(Type) + " set ClickNum=COALESCE(ClickNum,0)+1 where " + TableId(Type) + "=@id" + (ReMark == "" ? "" : " and " + ReMark), "@id", ModId);
+            return SqlHelper.Execute("update " + TableName(Type) + " set ClickNum=COALESCE(ClickNum,0)+1 where " + TableId(Type) + "=@id" + (ReMark == "" ? "" : " and " + TableId(Type) + "=@remarkid"),
+                "@id", ModId, "@remarkid", ReMark == "" ? 0 : int.Parse(ReMark.Substring(ReMark.IndexOf('=') + 1)));
+        }
+
+        public DataTable GetModById(int ModId, int Type)
+        {
+            return SqlHelper.Query("select * from " + TableName(Type) + " where " + TableId(Type) + "=@id", "@id", ModId);
         }
 
         public int UpTable(string StrId, string TableName, string TableId, string ReMark)

@@ -121,7 +121,7 @@ namespace ASP {
             Company.Templates.comm comm = new Company.Templates.comm();
             string str = Microsoft.JScript.GlobalObject.unescape(Company.COMM.yiRequest.GetString2("itemtype"));
             string str2 = Microsoft.JScript.GlobalObject.unescape(Company.COMM.yiRequest.GetString2("remark"));
-            string str3 = comm.GetMod(int.Parse(str), str2, 0, 0).Rows[0]["ClickNum"].ToString().Trim();
+            string str3 = new Company.BLL.InTable().GetModById(int.Parse(str2.Substring(str2.IndexOf("=") + 1)), int.Parse(str)).Rows[0]["ClickNum"].ToString().Trim();
             Response.Clear();
             Response.Write(str3);
             Response.End();
@@ -186,7 +186,10 @@ namespace ASP {
             System.Drawing.Brush b = new System.Drawing.SolidBrush(System.Drawing.Color.Black);
             g.Clear(System.Drawing.Color.White);
             g.DrawString(checkCode, f, b, 3, 3);
-            g.DrawRectangle(new System.Drawing.Pen(System.Drawing.Color.Black, 0), 0, 0, (image.Width - 1), (image.Height - 1));
+            using (System.Drawing.Pen p = new System.Drawing.Pen(System.Drawing.Color.Black, 0))
+            {
+                g.DrawRectangle(p, 0, 0, (image.Width - 1), (image.Height - 1));
+            }
             System.IO.MemoryStream ms = new System.IO.MemoryStream();
             image.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
             Response.ClearContent();
@@ -194,6 +197,9 @@ namespace ASP {
             Response.BinaryWrite(ms.ToArray());
             g.Dispose();
             image.Dispose();
+            f.Dispose();
+            b.Dispose();
+            ms.Dispose();
         }
         
         protected void Page_Load(object sender, System.EventArgs e) {

@@ -28,6 +28,13 @@ namespace Company.BLL
         {
             return new Company.DAL.InTable().UpTable(StrId, TableName, TableId, ReMark).ToString();
         }
+        /// <summary>
+        /// 按ID取一条信息
+        /// </summary>
+        public DataTable GetModById(int ModId, int Type)
+        {
+            return new Company.DAL.InTable().GetModById(ModId, Type);
+        }
         public DataTable GetMod(int Type, string ReMark, int pageindex, int pagesize)
         {
             return new Company.DAL.InTable().GetMod(Type, ReMark, pageindex, pagesize);
