@@ -5,13 +5,13 @@ using System.Web.UI;
 namespace Company.COMM
 {
     /// <summary>
-    /// 后台页面基类：未登录时转到登录页
+    /// 后台页面基类：未登录（没有登录时签发的Cookie）时转到登录页
     /// </summary>
     public class SystemPage : Page
     {
         protected override void OnInit(EventArgs e)
         {
-            if (HttpContext.Current.Request.Cookies["htpAdminId"] == null)
+            if (!Company.Templates.comm.CheckAdminCookie())
             {
                 Response.Redirect("login.aspx");
             }

@@ -31,9 +31,12 @@ namespace Company.DAL
             return SqlHelper.Page("select * from UserInfo where " + ReMark + " order by UserInfoId desc", pageindex, pagesize);
         }
 
-        public DataTable CheckUsers(string UserName, string Password)
+        /// <summary>
+        /// 该用户名的会员；密码由Company.BLL.Users核对散列
+        /// </summary>
+        public DataTable CheckUsers(string UserName)
         {
-            return SqlHelper.Query("select * from UserInfo where UserName=@UserName and UserPassword=@Password", "@UserName", UserName, "@Password", Password);
+            return SqlHelper.Query("select * from UserInfo where UserName=@UserName", "@UserName", UserName);
         }
     }
 

@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Web;
+using System.Web.Security;
 using System.Xml;
 using Company.COMM;
 
@@ -18,7 +20,7 @@ namespace Company.Templates
         private static readonly string[] WartMarkColumns = { "ImgFormat", "ImgSiz", "IsAbbreviative", "AbbreviativeWidth", "AbbreviativeHeight", "WatemarkIsAdd", "WatemarkType", "WatemarkImg", "Watemarktext", "WatemarkImgClarity", "WatemarktextClarity", "WatemarkLocation" };
 
         /// <summary>
-        /// 管理员登录：成功时记录登录信息、写入Cookie并返回管理员ID，失败返回"0"
+        /// 管理员登录：成功时记录登录信息、写入Cookie（管理员ID与加密签名的票据）并返回管理员ID，失败返回"0"
         /// </summary>
         public string CheckAdmin(string AdminName, string AdminPassword)
         {
@@ -36,8 +38,27 @@ namespace Company.Templates
                 return "0";
             }
             new Company.BLL.Admin().upAdminLogin((int)id, new IP().IPAddress);
-            HttpContext.Current.Response.AppendCookie(new SetCookie().selSetCookie("htpAdminId", "valAdminId", id.ToString(), 600));
+            HttpCookie cookie = new SetCookie().selSetCookie("htpAdminId", "valAdminId", id.ToString(), 600);
+            cookie.Values["valAdminTicket"] = FormsAuthentication.Encrypt(new FormsAuthenticationTicket(id.ToString(), false, 600));
+            HttpContext.Current.Response.AppendCookie(cookie);
             return id.ToString();
+        }
+
+        /// <summary>
+        /// 管理员Cookie是否为登录时签发：票据有效、未过期且属于Cookie中的管理员ID
+        /// </summary>
+        public static bool CheckAdminCookie()
+        {
+            HttpCookie cookie = HttpContext.Current.Request.Cookies["htpAdminId"];
+            try
+            {
+                FormsAuthenticationTicket ticket = FormsAuthentication.Decrypt(new SetCookie().selGetCookies(cookie, "valAdminTicket"));
+                return ticket != null && !ticket.Expired && ticket.Name == new SetCookie().selGetCookies(cookie, "valAdminId");
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         /// <summary>
@@ -65,17 +86,22 @@ namespace Company.Templates
         }
 
         /// <summary>
-        /// 保存水印设置：12项以|分隔，存为编号为id的一项
+        /// 保存水印设置：12项以|分隔，存为编号为id的一项；多出的项是水印文字（第9项）中的|
         /// </summary>
         public void HandEditXml(string list, string id)
         {
             XmlDocument doc = new XmlDocument();
             doc.Load(WartMarkFile());
             XmlNode item = doc.SelectSingleNode("/wartmark/item[@id='" + id + "']");
-            string[] values = list.Split('|');
+            List<string> values = new List<string>(list.Split('|'));
+            while (values.Count > WartMarkColumns.Length)
+            {
+                values[8] += "|" + values[9];
+                values.RemoveAt(9);
+            }
             for (int i = 0; i < WartMarkColumns.Length; i++)
             {
-                item[WartMarkColumns[i]].InnerText = i < values.Length ? values[i] : "";
+                item[WartMarkColumns[i]].InnerText = i < values.Count ? values[i] : "";
             }
             doc.Save(WartMarkFile());
         }
@@ -156,13 +182,13 @@ namespace Company.Templates
         }
 
         /// <summary>
-        /// 修改一行："@a|@b"参数、"a|b"列、"va|vb"值；成功返回大于0
+        /// 修改一行："@a|@b"参数、"a|b"列、以\u001f分隔的值（值中可含|）；成功返回大于0
         /// </summary>
         public int ReInsUpTable(string Table, string TableId, string id, string insvalue, string fildstr, string str)
         {
             string[] names = insvalue.Split('|');
             string[] columns = fildstr.Split('|');
-            string[] values = str.Split('|');
+            string[] values = str.Split('\u001f');
             string set = "";
             for (int i = 0; i < columns.Length; i++)
             {

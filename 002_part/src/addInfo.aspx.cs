@@ -138,8 +138,11 @@ public partial class System_addInfo : SystemPage
             string filename = files[i].FileName.Substring(files[i].FileName.LastIndexOf("\\") + 1);
             if (filename.Trim() == "" && Company.COMM.yiRequest.GetInt("id", 0) != 0)//没有选择文件的情况
             {
-                UploadInfo = new Company.BLL.InTable().GetMod(Company.COMM.yiRequest.GetInt("type", 0), TableId + "=" + Company.COMM.yiRequest.GetInt("id", 0), 0, 0).Rows[0]["UploadInfo"].ToString().Trim();
-                UploadInfoName = new Company.BLL.InTable().GetMod(Company.COMM.yiRequest.GetInt("type", 0), TableId + "=" + Company.COMM.yiRequest.GetInt("id", 0), 0, 0).Rows[0]["UploadInfoName"].ToString().Trim();//上传文件名称
+                if (i == files.Count - 1 && UploadInfo == "")//所有位置都没有选择文件时沿用原有文件
+                {
+                    UploadInfo = new Company.BLL.InTable().GetMod(Company.COMM.yiRequest.GetInt("type", 0), TableId + "=" + Company.COMM.yiRequest.GetInt("id", 0), 0, 0).Rows[0]["UploadInfo"].ToString().Trim();
+                    UploadInfoName = new Company.BLL.InTable().GetMod(Company.COMM.yiRequest.GetInt("type", 0), TableId + "=" + Company.COMM.yiRequest.GetInt("id", 0), 0, 0).Rows[0]["UploadInfoName"].ToString().Trim();//上传文件名称
+                }
             }
             else
             {
@@ -156,7 +159,7 @@ public partial class System_addInfo : SystemPage
 
                     //生成上传文件的新名称
                     string filenewname = Company.COMM.RandomCreator.CreateRandomByDateTime().ToString() + i.ToString().Trim();
-                    string NoNameType = Image.Substring(Image.LastIndexOf("."));
+                    string NoNameType = Path.GetExtension(Image);
                     string[] filetype = dtwait.Rows[0]["ImgFormat"].ToString().Trim().Split(new char[] { ',' });
 
                     for (int j = 0; j < filetype.Length; j++)
@@ -191,6 +194,10 @@ public partial class System_addInfo : SystemPage
                     }
                     files[i].SaveAs(Server.MapPath("..\\\\UploadImg\\" + filenewname + NoNameType));
 
+                    if (!System.IO.Directory.Exists(System.Web.HttpContext.Current.Server.MapPath("..\\") + "\\BreviaryImg"))
+                    {
+                        System.IO.Directory.CreateDirectory(System.Web.HttpContext.Current.Server.MapPath("..\\") + "\\BreviaryImg"); //创建文件夹.
+                    }
                     if (IsAbbreviative == false)
                     {
                         files[i].SaveAs(Server.MapPath("..\\\\BreviaryImg\\" + filenewname + "zenvavan.jpg"));
@@ -206,10 +213,6 @@ public partial class System_addInfo : SystemPage
                     }
 
                     string m_strSource = System.Web.HttpContext.Current.Server.MapPath("../") + "BreviaryImg/" + filenewname + "zenvavan.jpg";
-                    if (!System.IO.Directory.Exists(System.Web.HttpContext.Current.Server.MapPath("..\\") + "\\BreviaryImg"))
-                    {
-                        System.IO.Directory.CreateDirectory(System.Web.HttpContext.Current.Server.MapPath("..\\") + "\\BreviaryImg"); //创建文件夹.
-                    }
 
                     string m_strDest = System.Web.HttpContext.Current.Server.MapPath("../") + "UploadImg/" + filenewname + NoNameType + "";
                     if (IsAddI || IsAddT)

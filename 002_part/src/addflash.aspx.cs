@@ -89,7 +89,12 @@ public partial class System_addflash : SystemPage
                     if (filename != "")
                     {
                         string name = RandomCreator.CreateRandomByDateTime().ToString() + i.ToString().Trim();
-                        string extension = filename.Substring(filename.LastIndexOf("."));
+                        string extension = Path.GetExtension(filename);
+                        if (!IsFlashFile(extension))
+                        {
+                            this.Page.ClientScript.RegisterStartupScript(GetType(), "warning", "<script language='javascript'>alert('上传文件格式超出限制范围!');window.history.go(-1);</script>");
+                            return;
+                        }
                         string savePath = "FlashImg";
 
                         //判断文件夹是否创建
@@ -150,7 +155,12 @@ public partial class System_addflash : SystemPage
                 if (filename != "")
                 {
                     string name = RandomCreator.CreateRandomByDateTime().ToString();
-                    string extension = filename.Substring(filename.LastIndexOf("."));
+                    string extension = Path.GetExtension(filename);
+                    if (!IsFlashFile(extension))
+                    {
+                        this.Page.ClientScript.RegisterStartupScript(GetType(), "warning", "<script language='javascript'>alert('上传文件格式超出限制范围!');window.history.go(-1);</script>");
+                        return;
+                    }
                     string savePath = "FlashImg";
 
                     //判断文件夹是否创建
@@ -193,5 +203,13 @@ public partial class System_addflash : SystemPage
 
         }
 
+    }
+
+    /// <summary>
+    /// 幻灯片只收图片与Flash动画
+    /// </summary>
+    private static bool IsFlashFile(string extension)
+    {
+        return Array.IndexOf(new string[] { ".jpg", ".jpeg", ".gif", ".png", ".bmp", ".swf" }, extension.ToLowerInvariant()) >= 0;
     }
 }

@@ -90,6 +90,8 @@ public partial class System_addfriend : SystemPage
         }
         catch
         {
+            Page.ClientScript.RegisterStartupScript(this.GetType(), "warning", "<script language='javascript'>alert('更新错误!');window.history.go(-1);</script>");
+            return;
         }
 
         bool exeTrue = true;

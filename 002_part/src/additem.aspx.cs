@@ -127,7 +127,7 @@ public partial class System_additem : SystemPage
                     {
                         rs1 = "ItemFolder ='" + txtItemFolder.Text.ToString().Trim().Replace("'", "''") + "' and ItemId <> " + yiRequest.GetInt("id", 0) + "";
                         tblsame = bllitem.GetItemByRemark(rs1);
-                        if (tblsame.Rows.Count > 0 && txtStaticPage.Text.ToString().Trim() == tblsame.Rows[0]["StaticPage"].ToString().Trim())
+                        if (Array.Exists(tblsame.Select(), row => txtStaticPage.Text.ToString().Trim() == row["StaticPage"].ToString().Trim()))
                         {
                             flag = false;
                             Page.ClientScript.RegisterStartupScript(GetType(), "warning", "<script language='javascript'>alert('静态页面名称在相同静态页面文件夹下已存在!请修改!');window.history.go(-1);</script>");
@@ -137,7 +137,7 @@ public partial class System_additem : SystemPage
                     {
                         rs1 = "ItemFolder ='" + txtItemFolder.Text.ToString().Trim().Replace("'", "''") + "'";
                         tblsame = bllitem.GetItemByRemark(rs1);
-                        if (tblsame.Rows.Count > 0 && txtStaticPage.Text.ToString().Trim() == tblsame.Rows[0]["StaticPage"].ToString().Trim())
+                        if (Array.Exists(tblsame.Select(), row => txtStaticPage.Text.ToString().Trim() == row["StaticPage"].ToString().Trim()))
                         {
                             flag = false;
                             Page.ClientScript.RegisterStartupScript(GetType(), "warning", "<script language='javascript'>alert('静态页面名称在相同静态页面文件夹下已存在!请修改!');window.history.go(-1);</script>");

@@ -78,7 +78,7 @@ public partial class System_adduserinfo : SystemPage
                 conn.Open();
                 SqlCommand cmd = new SqlCommand(strSql, conn);
                 cmd.Parameters.AddWithValue("@UserName", yiRequest.GetString2("txtUserName"));
-                cmd.Parameters.AddWithValue("@UserPassword", yiRequest.GetString2("txtUserPassword"));
+                cmd.Parameters.AddWithValue("@UserPassword", Users.HashPassword(yiRequest.GetString2("txtUserPassword")));
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
                     if (dt.Rows[i]["FieldName"].ToString().Trim() != "AddTime" && dt.Rows[i]["FieldName"].ToString().Trim() != "ClickNum")

@@ -13,13 +13,13 @@ using Company.Templates;
 public partial class System_addwartmark : SystemPage
 {
     /// <summary>
-    /// Runs on postbacks too, so the grid is always redrawn with position 2 checked rather than the
-    /// stored position.
+    /// Runs on postbacks too, so the grid is always redrawn with the stored position checked.
     /// </summary>
     protected void Page_Load(object sender, EventArgs e)
     {
-        //1.中上，当天为界面的默认设置
-        LoadPosition(2);
+        int location;
+        int.TryParse(new comm().GetWartMark().Rows[0]["WatemarkLocation"].ToString().Trim(), out location);
+        LoadPosition(location);
     }
 
     #region 送局生成
@@ -119,6 +119,8 @@ public partial class System_addwartmark : SystemPage
         }
         catch
         {
+            Page.ClientScript.RegisterStartupScript(GetType(), "warning", "<script language='javascript'>alert('更新错误!');window.history.go(-1);</script>");
+            return;
         }
         string txtImgFormat = yiRequest.GetString2("txtImgFormat");
         string txtImgSiz = yiRequest.GetString2("txtImgSiz");
@@ -148,7 +150,7 @@ public partial class System_addwartmark : SystemPage
         string txtWatemarkLocation = yiRequest.GetString2("txtWatemarkLocation");
         // Twelve fields are joined by "|" in a fixed order: format, size, thumbnail flag, width,
         // height, watermark flag, type, image, text, image clarity, text clarity, location. A "|"
-        // typed into the watermark text adds a field and moves every later value one place.
+        // typed into the watermark text stays in the text: HandEditXml gives the extra fields back to it.
         string typelist = txtImgFormat + "|" + txtImgSiz + "|" + txtIsAbbreviative + "|" + txtAbbreviativeWidth + "|" + txtAbbreviativeHeight + "|" + txtWatemarkIsAdd + "|" + txtWatemarkType + "|" + txtWatemarkImgUrl + "|" + txtWatemarktext + "|" + txtWatemarkImgClarity + "|" + txtWatemarktextClarity + "|" + txtWatemarkLocation;
 
         Company.Templates.comm commobj = new Company.Templates.comm();

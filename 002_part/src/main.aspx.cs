@@ -10,7 +10,7 @@ public partial class System_main : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {
-        if (HttpContext.Current.Request.Cookies["htpAdminId"] == null)
+        if (!comm.CheckAdminCookie())
         {
             Response.Redirect("login.aspx");
         }

@@ -42,7 +42,7 @@ public partial class System_messageinfo : SystemPage
         }
         string txtReInfo = Request["txtReInfo"].ToString().Trim();
 
-        string str = "" + txtInfoTitle + "|" + txtInfo + "|" + txtPeoper + "|" + txtType + "|" + txtReInfo + "";
+        string str = "" + txtInfoTitle + "\u001f" + txtInfo + "\u001f" + txtPeoper + "\u001f" + txtType + "\u001f" + txtReInfo + "";
 
 
 
@@ -56,7 +56,7 @@ public partial class System_messageinfo : SystemPage
             {
                 fildstr = fildstr + "|" + dt.Rows[i]["FieldName"].ToString().Trim() + "";
                 insvalue = insvalue + "|@" + dt.Rows[i]["FieldName"].ToString().Trim() + "";
-                str = str + "|" + Request["txt" + dt.Rows[i]["FieldName"].ToString().Trim() + ""].ToString().Trim() + "";
+                str = str + "\u001f" + Request["txt" + dt.Rows[i]["FieldName"].ToString().Trim() + ""].ToString().Trim() + "";
             }
         }
 

@@ -52,9 +52,9 @@ public partial class System_messagelist : SystemPage
             rehtml += "<tr class=\"tdbg\" align=\"center\" onmouseout=\"this.style.backgroundColor=''\" onmouseover=\"this.style.backgroundColor='#bfdfff'\">\r\n";
             rehtml += "<td align=\"center\"><input name='id' type='checkbox' onClick='unselectall()' id='id' value='" + list.Rows[i][0].ToString().Trim() + "'></td>\r\n";
             rehtml += "<td align=\"center\">" + list.Rows[i][0].ToString().Trim() + "</td>\r\n";
-            rehtml += "<td align=\"center\">" + list.Rows[i]["Peoper"].ToString().Trim() + "</td>\r\n";
+            rehtml += "<td align=\"center\">" + HttpUtility.HtmlEncode(list.Rows[i]["Peoper"].ToString().Trim()) + "</td>\r\n";
 
-            rehtml += "<td align=\"center\">" + fs.CutTitle(list.Rows[i]["InfoTitle"].ToString().Trim(),40) + "</td>\r\n";
+            rehtml += "<td align=\"center\">" + HttpUtility.HtmlEncode(fs.CutTitle(list.Rows[i]["InfoTitle"].ToString().Trim(),40)) + "</td>\r\n";
             
             string type = "";
             if (list.Rows[i]["Type"].ToString().Trim() == "1")

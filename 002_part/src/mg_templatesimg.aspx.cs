@@ -113,6 +113,8 @@ public partial class System_mg_templatesimg : SystemPage
         }
         catch (Exception)
         {
+            Page.ClientScript.RegisterStartupScript(GetType(), "warning", "<script language='javascript'>alert('更新错误!');window.history.go(-1);</script>");
+            return;
         }
         
 

@@ -45,7 +45,7 @@ public partial class System_mg_templatestree : SystemPage
             }
 
         }
-        if (numTd % 3 < 3)
+        while (numTd % 3 != 0)
         {
             str += "<td width=\"33%\"></td>\r\n";
             numTd++;
@@ -75,7 +75,7 @@ public partial class System_mg_templatestree : SystemPage
             }
 
         }
-        if (numTd % 3 < 3)
+        while (numTd % 3 != 0)
         {
             str += "<td width=\"33%\"></td>\r\n";
             numTd++;
@@ -115,7 +115,7 @@ public partial class System_mg_templatestree : SystemPage
         {
              CreateTemplateFileList(templateFileList, "default/images", false, filetype);
         }
-        if (path.ToLower() != "defalut")
+        if (path != "" && path.ToLower() != "default")
         {
             CreateTemplateFileList(templateFileList, path, true, filetype);
         }
@@ -143,7 +143,7 @@ public partial class System_mg_templatestree : SystemPage
                 {
                     continue;
                 }
-                if (fi.Attributes == FileAttributes.Directory)
+                if ((fi.Attributes & FileAttributes.Directory) == FileAttributes.Directory)
                 {
                     CreateTemplateFileList(templateFileList, path + "\\" + fi.Name, resetList, filetype);
                 }

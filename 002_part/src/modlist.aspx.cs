@@ -104,7 +104,7 @@ public partial class System_modlist : SystemPage
             strreturn = strreturn + "<tr class=\"tdbg\" align=\"center\" onmouseout=\"this.style.backgroundColor=''\" onmouseover=\"this.style.backgroundColor='#bfdfff'\">" + "\r\n";
             strreturn = strreturn + "<td align=\"center\"><input name='id' type='checkbox' onClick='unselectall()' id='id' value='" + dt.Rows[i][0].ToString().Trim() + "'></td>" + "\r\n";
             strreturn = strreturn + "<td align=\"center\">" + dt.Rows[i][0].ToString().Trim() + "</td>" + "\r\n";
-            strreturn = strreturn + "<td align=\"center\">" + fs.CutTitle(dt.Rows[i][3].ToString().Trim(),48) + "</td>" + "\r\n";
+            strreturn = strreturn + "<td align=\"center\">" + HttpUtility.HtmlEncode(fs.CutTitle(dt.Rows[i][3].ToString().Trim(),48)) + "</td>" + "\r\n";
             strreturn = strreturn + "<td align=\"center\">" + dt.Rows[i]["AddTime"].ToString().Trim() + "</td>" + "\r\n";
             strreturn = strreturn + "<td align=\"center\">" + new Company.BLL.Admin().GetAdmin("AdminId=" + int.Parse(dt.Rows[i]["AddAdmin"].ToString().Trim()) + "").Rows[0]["AminName"].ToString().Trim() + "</td>" + "\r\n";
             strreturn = strreturn + "<td>[<a href=\"addInfo.aspx?id=" + dt.Rows[i][0].ToString().Trim() + "&type="+ItemType+"&itemid="+itemid+"&bigid=" + dt.Rows[i]["BigTypeId"].ToString().Trim() + "&smallid="+dt.Rows[i]["SmallTypeId"].ToString().Trim()+"&itembigid="+dt.Rows[i]["ItemBigId"].ToString().Trim()+"\" class=\"handle\">修改</a>]&nbsp;&nbsp;[<a href=\"DelContent.aspx?id=" + dt.Rows[i][0].ToString().Trim() + "&tablename=" + TableName + "&tableid=" + TableId + "\" onclick=\"{if(confirm('确定要删除选中的信息吗?一旦删除将不可恢复!')){return true;}return false;}\" class=\"handle\">删除</a>]</td>" + "\r\n";

@@ -60,7 +60,7 @@ public partial class System_orderinfo : SystemPage
                     }
                     strShopID = strShopID + productname + "&nbsp;&nbsp;*&nbsp;&nbsp;<strong>" + shopnumber + "</strong>&nbsp;(数目)";
             }
-            if (i > 0 && i != shopidarr.Length - 1)
+            if (i < shopidarr.Length - 1 && shopidarr[i + 1].Trim() != "")
             {
                 strShopID = strShopID + "<br/>";
             }
@@ -93,7 +93,7 @@ public partial class System_orderinfo : SystemPage
             {
                 returninfo += "<tr class=\"tdbg\">";
                 returninfo = returninfo + "<td class=\"tdbgleft\">" + dtnew.Rows[j]["FieldMarker"].ToString().Trim() + "：</td>";
-                returninfo = returninfo + "<td>" + dtorderliset.Rows[0][dtnew.Rows[j]["FieldName"].ToString().Trim()].ToString().Trim() + "</td>";
+                returninfo = returninfo + "<td>" + HttpUtility.HtmlEncode(dtorderliset.Rows[0][dtnew.Rows[j]["FieldName"].ToString().Trim()].ToString().Trim()) + "</td>";
                 returninfo += "</tr>";
             }
         }

@@ -80,7 +80,7 @@ public partial class System_orderlist : SystemPage
                     }
                     shoptitle = shoptitle + titleshop+"&nbsp;&nbsp;*&nbsp;&nbsp;<strong>"+numshop+"</strong>&nbsp;(数目)";
                 }
-                if (j > 0 && j != arrshopidstr.Length-1)
+                if (j < arrshopidstr.Length - 1 && arrshopidstr[j + 1].Trim() != "")
                 {
 
                     shoptitle = shoptitle + "<br/>";

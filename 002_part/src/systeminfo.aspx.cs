@@ -44,9 +44,10 @@ public partial class System_systeminfo : SystemPage
                 autoup.AutoUpdate autoUpdate = new autoup.AutoUpdate();
                 autoUpdate.Timeout = 3000; //设置WEB服务超时时间3秒
                 string strAutoUpdateInfo = autoUpdate.GetVersionList();
-                StreamWriter sw = new StreamWriter(HttpContext.Current.Server.MapPath("../config/officialversion.config"));
-                sw.Write(strAutoUpdateInfo.Replace("\n", "\r\n"));
-                sw.Close();
+                using (StreamWriter sw = new StreamWriter(HttpContext.Current.Server.MapPath("../config/officialversion.config")))
+                {
+                    sw.Write(strAutoUpdateInfo.Replace("\n", "\r\n"));
+                }
                 string strOfficialList = new conn().ReadFile(HttpContext.Current.Server.MapPath("../config/officialversion.config"));
                 XmlDocument localXmls = new XmlDocument();
                 localXmls.Load(HttpContext.Current.Server.MapPath("../config/localversion.config"));

@@ -33,8 +33,9 @@ public partial class System_userInfo : SystemPage
         string Filed = "";
         string Html = "";
 
-        Filed = "UserName,UserPassword";
-        Html = "@UserName,@UserPassword";
+        //密码留空时保留原密码
+        Filed = Request["txtUserPassword"].ToString().Trim() == "" ? "UserName" : "UserName,UserPassword";
+        Html = Request["txtUserPassword"].ToString().Trim() == "" ? "@UserName" : "@UserName,@UserPassword";
         for (int i = 0; i < dt.Rows.Count; i++)
         {
             if ((dt.Rows[i]["FieldName"].ToString().Trim() == "AddTime") || (dt.Rows[i]["FieldName"].ToString().Trim() == "ClickNum"))
@@ -79,7 +80,7 @@ public partial class System_userInfo : SystemPage
                     SqlCommand myCmd = new SqlCommand(strSql, cn);
 
                     myCmd.Parameters.AddWithValue("@UserName", Request["txtUserName"].ToString().Trim());
-                    myCmd.Parameters.AddWithValue("@UserPassword", Request["txtUserPassword"].ToString().Trim());
+                    myCmd.Parameters.AddWithValue("@UserPassword", Users.HashPassword(Request["txtUserPassword"].ToString().Trim()));
 
                     for (int j = 0; j < dt.Rows.Count; j++)
                     {

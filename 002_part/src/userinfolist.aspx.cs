@@ -52,7 +52,7 @@ public partial class System_userinfolist : SystemPage
             str = str + "<td align=\"center\"><input name='id' type='checkbox' onClick='unselectall()' id='id' value='" + reader.Rows[i][0].ToString().Trim() + "'></td>\r\n";
 
             str = str + "<td align=\"center\">" + reader.Rows[i][0].ToString().Trim() + "</td>\r\n";
-            str = str + "<td align=\"center\">" + reader.Rows[i]["UserName"].ToString().Trim() + "</td>\r\n";
+            str = str + "<td align=\"center\">" + HttpUtility.HtmlEncode(reader.Rows[i]["UserName"].ToString().Trim()) + "</td>\r\n";
             str = str + "<td align=\"center\">" + reader.Rows[i]["AddTime"].ToString().Trim() + "</td>\r\n";
             str = str + "<td align=\"center\">" + reader.Rows[i]["LoginNum"].ToString().Trim() + "</td>\r\n";
             str = str + "<td align=\"center\">" + reader.Rows[i]["EndTime"].ToString().Trim() + "</td>\r\n";

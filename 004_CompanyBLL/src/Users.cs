@@ -1,6 +1,9 @@
 #region Users
 
+using System;
 using System.Data;
+using System.Linq;
+using System.Security.Cryptography;
 
 namespace Company.BLL
 {
@@ -11,7 +14,7 @@ namespace Company.BLL
         /// </summary>
         public string UpUsersPassword(int UsersId, string Password)
         {
-            return new Company.DAL.Users().UpUsersPassword(UsersId, Password).ToString();
+            return new Company.DAL.Users().UpUsersPassword(UsersId, HashPassword(Password)).ToString();
         }
         /// <summary>
         /// 记录登陆信息
@@ -25,7 +28,7 @@ namespace Company.BLL
         /// </summary>
         public string InsUsers(string UserName, string Password, string Phone, string Tel, string Email, string TrueName, string Address, string MailNum, int UsersType)
         {
-            return new Company.DAL.Users().InsUsers(UserName, Password, Phone, Tel, Email, TrueName, Address, MailNum, UsersType).ToString();
+            return new Company.DAL.Users().InsUsers(UserName, HashPassword(Password), Phone, Tel, Email, TrueName, Address, MailNum, UsersType).ToString();
         }
         /// <summary>
         /// 资料修改
@@ -40,7 +43,43 @@ namespace Company.BLL
         }
         public DataTable CheckUsers(string UserName, string Password)
         {
-            return new Company.DAL.Users().CheckUsers(UserName, Password);
+            DataTable dt = new Company.DAL.Users().CheckUsers(UserName);
+            foreach (DataRow dr in dt.Select())
+            {
+                if (!CheckPassword(Password, dr["UserPassword"].ToString().Trim())) dt.Rows.Remove(dr);
+            }
+            return dt;
+        }
+        /// <summary>
+        /// 密码的存储形式：Base64(16字节随机盐 + PBKDF2散列20字节)
+        /// </summary>
+        public static string HashPassword(string Password)
+        {
+            byte[] salt = new byte[16];
+            using (RandomNumberGenerator rng = RandomNumberGenerator.Create()) rng.GetBytes(salt);
+            return HashPassword(Password, salt);
+        }
+        private static string HashPassword(string Password, byte[] salt)
+        {
+            using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(Password, salt, 10000))
+            {
+                byte[] stored = new byte[36];
+                salt.CopyTo(stored, 0);
+                pbkdf2.GetBytes(20).CopyTo(stored, 16);
+                return Convert.ToBase64String(stored);
+            }
+        }
+        private static bool CheckPassword(string Password, string stored)
+        {
+            try
+            {
+                byte[] bytes = Convert.FromBase64String(stored);
+                return bytes.Length == 36 && HashPassword(Password, bytes.Take(16).ToArray()) == stored;
+            }
+            catch (FormatException)
+            {
+                return false;
+            }
         }
     }
 }

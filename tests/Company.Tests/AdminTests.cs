@@ -21,6 +21,10 @@ public class AdminTests(Site site)
         var b = site.NewBrowser();
         b.Get("System/adminlist.aspx");
         Assert.EndsWith("System/login.aspx", b.LastUrl);
+        b.Cookies.Add(new Uri(site.BaseUrl), new System.Net.Cookie("htpAdminId", "valAdminId=1"));
+        b.Get("System/adminlist.aspx");
+        Assert.EndsWith("System/login.aspx", b.LastUrl);
+        Assert.Contains("adminname", b.Get("System/main.aspx"));
     }
 
     [Fact]

@@ -49,7 +49,10 @@ public class ContentTests(Site site)
 
         string edit = "System/addInfo.aspx?id=" + id + "&type=3&itemid=" + top + "&itembigid=" + top;
         Assert.Contains("value=\"日出\"", b.Get(edit));
-        Assert.Contains("成功执行", b.Postback(edit, "BtnSubmit", InfoForm("日落", new() { ["txtPainter"] = "赵六" })));
+        Assert.Contains("成功执行", b.Postback(edit, "BtnSubmit", InfoForm("日落", new() { ["txtPainter"] = "赵六" }), new() { ["file1"] = ("sunset.gif", Gif), ["file2"] = ("", new byte[0]) }));
+        string replaced = Regex.Match(File.ReadAllText(Path.Combine(site.Root, "pictures", "index" + id + ".html")), "BreviaryImg/(\\d+zenvavan\\.jpg)").Groups[1].Value;
+        Assert.NotEqual(picture, replaced);
+        Assert.True(File.Exists(Path.Combine(site.Root, "BreviaryImg", replaced)), "new picture kept");
         Assert.Contains("日落", b.Get("System/modlist.aspx?type=3&itemid=" + top + "&itembigid=" + top));
         Assert.Contains("value=\"赵六\"", b.Get(edit));
 
@@ -82,13 +85,13 @@ public class ContentTests(Site site)
         var b = site.Admin();
         var (top, _) = Columns(b, "新闻动态", "2", "newsroom");
         string url = "System/addInfo.aspx?type=2&itemid=" + top + "&itembigid=" + top;
-        for (int i = 0; i < 21; i++) b.Postback(url, "BtnSubmit", InfoForm(i == 0 ? "特别报道" : "新闻" + i));
+        for (int i = 0; i < 21; i++) b.Postback(url, "BtnSubmit", InfoForm(i == 0 ? "特别<报道>" : "新闻" + i));
         string list = "System/modlist.aspx?type=2&itemid=" + top + "&itembigid=" + top;
         Assert.Equal(20, Ids(b.Get(list)).Length);
         Assert.Single(Ids(b.Get(list + "&page=2")));
         string found = b.Postback(list, "btnkeyword", new() { ["txtKeyword"] = "特别", ["drpitemtwo"] = "0", ["drpitemthree"] = "0" });
         Assert.Single(Ids(found));
-        Assert.Contains("特别报道", found);
+        Assert.Contains("特别&lt;报道&gt;", found);
     }
 
     [Fact]

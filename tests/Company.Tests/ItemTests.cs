@@ -32,6 +32,7 @@ public class ItemTests(Site site)
         Assert.Contains("公司概况", tree);
         Assert.Contains("additem.aspx?id=" + sub + "&type=2&update=1&preid=" + top, tree);
         Assert.Contains("静态页面名称在相同静态页面文件夹下已存在", b.Postback("System/additem.aspx?type=1", "BtnSubmit", ItemForm("重复", "2", "about")));
+        Assert.Contains("静态页面名称在相同静态页面文件夹下已存在", b.Postback("System/additem.aspx?type=1", "BtnSubmit", ItemForm("重复二", "2", "about", "intro")));
         Assert.Contains("静态页面名称在已存在", b.Postback("System/additem.aspx?type=1", "BtnSubmit", ItemForm("保留", "2", "other", "System")));
         Assert.Contains("静态页面文件夹不能为空", b.Postback("System/additem.aspx?type=1", "BtnSubmit", ItemForm("空", "2", "")));
     }

@@ -26,6 +26,9 @@ public class MemberTests(Site site)
         var b = site.Admin();
         Assert.Contains("name=\"txtEmail\"", b.Get("System/adduserinfo.aspx"));
         string id = AddMember(b, "member1");
+        Assert.NotEqual("pw", site.Sql("select UserPassword from UserInfo where UserInfoId=" + id));
+        site.Sql("insert into UserInfo (UserName) values ('m<i>2</i>')");
+        Assert.Contains("m&lt;i&gt;2&lt;/i&gt;", b.Get("System/userinfolist.aspx"));
         Assert.Contains("value=\"member1@example.com\"", b.Get("System/userInfo.aspx?userid=" + id));
         var edit = MemberForm("member1", "new@example.com");
         edit["txtAddress"] = "Room <B> 3";
@@ -42,16 +45,18 @@ public class MemberTests(Site site)
     {
         var b = site.Admin();
         string id = AddMember(b, "writer");
-        site.Sql("insert into Message (InfoTitle, Info, UserInfoId, Type) values ('会员留言', 'Is 5<x ok? <b>urgent</b>', " + id + ", 0), ('游客留言', '问题', 0, 0)");
-        Assert.Equal(2, ContentTests.Ids(b.Get("System/messagelist.aspx")).Length);
+        site.Sql("insert into Message (InfoTitle, Info, UserInfoId, Type) values ('会员留言', 'Is 5<x ok? <b>urgent</b>', " + id + ", 0), ('游客<i>留言</i>', '问题', 0, 0)");
+        string all = b.Get("System/messagelist.aspx");
+        Assert.Equal(2, ContentTests.Ids(all).Length);
+        Assert.Contains("游客&lt;i&gt;留言&lt;/i&gt;", all);
         string own = b.Get("System/messagelist.aspx?userid=" + id);
         string messageId = Assert.Single(ContentTests.Ids(own));
         Assert.Contains("会员留言", own);
         Assert.Contains("未回复留言：<span style=\"color:#FF0000\">2</span>", b.Get("System/systeminfo.aspx"));
         string page = "System/messageinfo.aspx?id=" + messageId;
         Assert.Contains("Is 5&lt;x ok? &lt;b&gt;urgent&lt;/b&gt;</textarea>", b.Get(page));
-        Assert.Contains("成功执行", b.Postback(page, "BtnSubmit", new() { ["txtInfoTitle"] = "会员留言", ["txtInfo"] = "Is 5<x ok? <b>urgent</b>", ["txtPeoper"] = "客服", ["txtType"] = "1", ["txtReInfo"] = "已处理" }));
-        Assert.Contains("已处理</textarea>", b.Get(page));
+        Assert.Contains("成功执行", b.Postback(page, "BtnSubmit", new() { ["txtInfoTitle"] = "会员留言", ["txtInfo"] = "Is 5<x ok? <b>urgent</b>", ["txtPeoper"] = "客服", ["txtType"] = "1", ["txtReInfo"] = "已处理|稍后回电" }));
+        Assert.Contains("已处理|稍后回电</textarea>", b.Get(page));
         Assert.Contains("生效", b.Get("System/messagelist.aspx?userid=" + id));
     }
 
@@ -63,7 +68,8 @@ public class MemberTests(Site site)
         string top = ItemTests.IdOf(b, "商城");
         b.Postback("System/addInfo.aspx?type=4&itemid=" + top + "&itembigid=" + top, "BtnSubmit", ContentTests.InfoForm("茶叶", new() { ["txtProductMoney"] = "20" }));
         string productId = ContentTests.Ids(b.Get("System/modlist.aspx?type=4&itemid=" + top + "&itembigid=" + top)).Single();
-        site.Sql("insert into OrderList (UserID, ShopID, ShopNum, Price, AddTime) values ('abcdefghijklmnop', '" + productId + ",', '3,', 60, datetime('now','localtime'))");
+        b.Postback("System/addfield.aspx?type=10", "BtnSubmit", new() { ["txtFieldName"] = "Note", ["txtFieldMarker"] = "备注", ["radFieldType"] = "1", ["txtFieldText"] = "", ["txtGradation"] = "1", ["rblPostion"] = "1", ["slIsNullColumn"] = "0" });
+        site.Sql("insert into OrderList (UserID, ShopID, ShopNum, Price, AddTime, Note) values ('abcdefghijklmnop', '" + productId + ",', '3,', 60, datetime('now','localtime'), 'call <b>me</b>')");
         string list = b.Get("System/orderlist.aspx");
         Assert.Contains("未注册用户", list);
         Assert.Contains("茶叶&nbsp;&nbsp;*&nbsp;&nbsp;<strong>3</strong>", list);
@@ -72,6 +78,7 @@ public class MemberTests(Site site)
         string order = b.Get("System/" + link);
         Assert.Contains("茶叶", order);
         Assert.Contains("60", order);
+        Assert.Contains("call &lt;b&gt;me&lt;/b&gt;", order);
     }
 
     [Fact]

@@ -75,12 +75,18 @@ public class SettingsTests(Site site)
         string form = b.Get("System/addwartmark.aspx");
         Assert.Contains("value=\"jpg,gif\"", form);
         Assert.Contains("value=\"水印\"", form);
+        Assert.Contains("value=\"5\" checked", form);
         b.Postback("System/additem.aspx?type=1", "BtnSubmit", ItemTests.ItemForm("资料下载", "5", "files"));
         string top = ItemTests.IdOf(b, "资料下载");
         string big = b.Postback("System/addInfo.aspx?type=5&itemid=" + top + "&itembigid=" + top, "BtnSubmit", ContentTests.InfoForm("大文件"), new() { ["file1"] = ("big.gif", new byte[2000]) });
         Assert.Contains("上传文件大小超过限制", big);
-        fields["txtImgFormat"] = "jpg,gif,png,bmp";
         fields["txtImgSiz"] = "2048000";
+        fields["txtIsAbbreviative"] = "0";
+        b.Postback("System/addwartmark.aspx", "BtnSubmit", fields);
+        Directory.Delete(Path.Combine(site.Root, "BreviaryImg"), true);
+        Assert.Contains("成功执行", b.Postback("System/addInfo.aspx?type=5&itemid=" + top + "&itembigid=" + top, "BtnSubmit", ContentTests.InfoForm("无缩略图"), new() { ["file1"] = ("small.gif", ContentTests.Gif) }));
+        fields["txtImgFormat"] = "jpg,gif,png,bmp";
+        fields["txtIsAbbreviative"] = "1";
         b.Postback("System/addwartmark.aspx", "BtnSubmit", fields);
     }
 
@@ -114,6 +120,7 @@ public class SettingsTests(Site site)
         Assert.Contains("name=\"File\" type=\"file\"", stored);
         Assert.Contains("value=\"/\"/><input name=\"button1\" id=\"button1\" type=\"button\" value=\"增加上传文件\"", stored);
         Assert.Contains("成功执行", b.Postback("System/addflash.aspx?type=1", "BtnSubmit", null, new() { ["File"] = ("a.gif", ContentTests.Gif) }, ("Link", "/"), ("Link", "http://example.com/a")));
+        Assert.Contains("上传文件格式超出限制范围", b.Postback("System/addflash.aspx?type=1", "BtnSubmit", null, new() { ["File"] = ("page.aspx", new byte[] { 1 }) }, ("Link", "/"), ("Link", "/p")));
         string both = b.Get("System/addflash.aspx?type=1");
         Assert.Equal(2, Regex.Matches(both, "value=\"增加上传文件\"").Count);
         Assert.Contains("value=\"/\"", both);
@@ -124,6 +131,7 @@ public class SettingsTests(Site site)
         b.Postback("System/additem.aspx?type=1", "BtnSubmit", ItemTests.ItemForm("案例", "3", "cases"));
         string top = ItemTests.IdOf(b, "案例");
         Assert.Contains("addflash.aspx?id=" + top, b.Get("System/flashlist.aspx"));
+        Assert.Contains("上传文件格式超出限制范围", b.Postback("System/addflash.aspx?id=" + top, "BtnSubmit", new() { ["nav"] = "3", ["Link"] = "/p" }, new() { ["File"] = ("page.aspx", new byte[] { 1 }) }));
         Assert.Contains("成功执行", b.Postback("System/addflash.aspx?id=" + top, "BtnSubmit", new() { ["nav"] = "3", ["Link"] = "http://example.com/b" }, new() { ["File"] = ("b.gif", ContentTests.Gif) }));
         Assert.Contains("单张图片", b.Get("System/flashlist.aspx"));
         Assert.Contains("http://example.com/b", b.Get("System/addflash.aspx?id=" + top));

@@ -46,13 +46,13 @@ public sealed class Site : IDisposable
     }
 
     /// <summary>Test data that only the public site writes: straight into the site's database file.</summary>
-    public void Sql(string sql)
+    public object Sql(string sql)
     {
         using var db = new Microsoft.Data.Sqlite.SqliteConnection("Data Source=" + Path.Combine(Root, "App_Data", "Company.db"));
         db.Open();
         using var cmd = db.CreateCommand();
         cmd.CommandText = sql;
-        cmd.ExecuteNonQuery();
+        return cmd.ExecuteScalar();
     }
 
     public Browser NewBrowser() => new Browser(BaseUrl);
@@ -134,7 +134,12 @@ public sealed class Browser
         }
         foreach (var f in fields ?? new()) form.Add(new StringContent(f.Value), f.Key);
         foreach (var f in more) form.Add(new StringContent(f.value), f.name);
-        foreach (var f in files ?? new()) form.Add(new ByteArrayContent(f.Value.data), f.Key, f.Value.name);
+        foreach (var f in files ?? new())
+        {
+            var part = new ByteArrayContent(f.Value.data);
+            part.Headers.TryAddWithoutValidation("Content-Disposition", "form-data; name=\"" + f.Key + "\"; filename=\"" + f.Value.name + "\"");
+            form.Add(part);
+        }
         if (button != null) form.Add(new StringContent("x"), button);
         var request = new HttpRequestMessage(HttpMethod.Post, url) { Content = form };
         request.Headers.Referrer = new Uri(client.BaseAddress, url);

@@ -14,7 +14,7 @@
 <form id="form1" runat="server">
 <table>
 <tr><td>用户名：</td><td><input type="text" name="txtUserName" value="<%= Value("UserName") %>" /></td></tr>
-<tr><td>密码：</td><td><input type="text" name="txtUserPassword" value="<%= Value("UserPassword") %>" /></td></tr>
+<tr><td>密码：</td><td><input type="password" name="txtUserPassword" />（留空不修改）</td></tr>
 <%= strinfo %>
 </table>
 <asp:Button ID="BtnSubmit" runat="server" Text="保存" OnClick="BtnSubmit_Click" />
