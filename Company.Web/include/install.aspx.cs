@@ -1,0 +1,38 @@
+namespace ASP {
+    using System;
+    using System.Data;
+    using System.Xml;
+    using System.IO;
+    using System.Text;
+    
+    
+    [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
+    public class include_install : global::System.Web.UI.Page, global::System.Web.SessionState.IRequiresSessionState {
+        
+        protected global::System.Web.Profile.DefaultProfile Profile {
+            get {
+                return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
+            }
+        }
+        
+        protected global::System.Web.HttpApplication ApplicationInstance {
+            get {
+                return ((global::System.Web.HttpApplication)(this.Context.ApplicationInstance));
+            }
+        }
+        
+        protected void Page_Load(object sender, System.EventArgs e) {
+            string path = System.Web.HttpContext.Current.Server.MapPath("../Xml/install.config");
+            StreamReader f = new StreamReader(path, Encoding.GetEncoding("GB2312"));
+            XmlDataDocument xmlDoc = new XmlDataDocument();
+            xmlDoc.DataSet.ReadXml(f);
+            DataTable dataTable = xmlDoc.DataSet.Tables[0];
+            xmlDoc = null;
+            f.Close();
+            string str = dataTable.Rows[0]["installtype"].ToString().Trim();
+            Response.Clear();
+            Response.Write(str);
+            Response.End();
+        }
+    }
+}

@@ -1,0 +1,33 @@
+#pragma warning disable 1591
+
+namespace ASP {
+    using System;
+    
+    
+    [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
+    public class include_upclick : global::System.Web.UI.Page, global::System.Web.SessionState.IRequiresSessionState {
+        
+        protected global::System.Web.Profile.DefaultProfile Profile {
+            get {
+                return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
+            }
+        }
+        
+        protected global::System.Web.HttpApplication ApplicationInstance {
+            get {
+                return ((global::System.Web.HttpApplication)(this.Context.ApplicationInstance));
+            }
+        }
+        
+        protected void Page_Load(object sender, System.EventArgs e) {
+            Company.Templates.comm comm = new Company.Templates.comm();
+            string str = Microsoft.JScript.GlobalObject.unescape(Company.COMM.yiRequest.GetString2("modeid"));
+            string str2 = Microsoft.JScript.GlobalObject.unescape(Company.COMM.yiRequest.GetString2("type"));
+            string str3 = Microsoft.JScript.GlobalObject.unescape(Company.COMM.yiRequest.GetString2("remark"));
+            string str4 = comm.UpTableClickNum(int.Parse(str), int.Parse(str2), str3);
+            Response.Clear();
+            Response.Write(str4);
+            Response.End();
+        }
+    }
+}
