@@ -13,20 +13,6 @@ public partial class System_itemlist : SystemPage
     protected System.Web.UI.WebControls.Button BtnSubmit;
     protected System.Web.UI.HtmlControls.HtmlForm form1;
     private Item bllitem = new Item();
-  protected System.Web.Profile.DefaultProfile Profile
-  {
-    get
-    {
-      return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
-    }
-  }
-  protected System.Web.HttpApplication ApplicationInstance
-  {
-    get
-    {
-      return this.Context.ApplicationInstance;
-    }
-  }
     public string stritemlist;
     protected void Page_Load(object sender, EventArgs e)
     {

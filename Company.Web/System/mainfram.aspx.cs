@@ -8,20 +8,6 @@ using System.Web.UI.HtmlControls;
 
 public partial class System_mainfram : System.Web.UI.Page
 {
-  protected System.Web.Profile.DefaultProfile Profile
-  {
-    get
-    {
-      return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
-    }
-  }
-  protected System.Web.HttpApplication ApplicationInstance
-  {
-    get
-    {
-      return this.Context.ApplicationInstance;
-    }
-  }
     protected void Page_Load(object sender, EventArgs e)
     {
     }

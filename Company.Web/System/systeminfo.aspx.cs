@@ -17,20 +17,6 @@ public partial class System_systeminfo : SystemPage
     protected string upgradeInfo = "";
     protected string footjs = "";  
    
-    protected System.Web.Profile.DefaultProfile Profile
-  {
-    get
-    {
-      return ((System.Web.Profile.DefaultProfile)(this.Context.Profile));
-    }
-  }
-  protected System.Web.HttpApplication ApplicationInstance
-  {
-    get
-    {
-      return this.Context.ApplicationInstance;
-    }
-  }
     protected void Page_Load(object sender, EventArgs e)
     {
         LoadUpgradeInfo();

@@ -10,20 +10,7 @@ namespace ASP {
     using System.Web.UI.WebControls;
     
     
-    [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
     public class include_CheckCode : global::System.Web.UI.Page, global::System.Web.SessionState.IRequiresSessionState {
-        
-        protected global::System.Web.Profile.DefaultProfile Profile {
-            get {
-                return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
-            }
-        }
-        
-        protected global::System.Web.HttpApplication ApplicationInstance {
-            get {
-                return ((global::System.Web.HttpApplication)(this.Context.ApplicationInstance));
-            }
-        }
         
         protected System.Web.UI.HtmlControls.HtmlForm form1;
         

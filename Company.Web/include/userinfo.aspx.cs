@@ -2,20 +2,7 @@ namespace ASP {
     using System;
     
     
-    [System.Runtime.CompilerServices.CompilerGlobalScopeAttribute()]
     public class include_userinfo : global::System.Web.UI.Page, global::System.Web.SessionState.IRequiresSessionState {
-        
-        protected global::System.Web.Profile.DefaultProfile Profile {
-            get {
-                return ((global::System.Web.Profile.DefaultProfile)(this.Context.Profile));
-            }
-        }
-        
-        protected global::System.Web.HttpApplication ApplicationInstance {
-            get {
-                return ((global::System.Web.HttpApplication)(this.Context.ApplicationInstance));
-            }
-        }
         
         protected void Page_Load(object sender, System.EventArgs e) {
             Company.Templates.comm comm = new Company.Templates.comm();
