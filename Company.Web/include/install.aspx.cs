@@ -16,9 +16,9 @@ namespace ASP {
             DataTable dataTable = xmlDoc.DataSet.Tables[0];
             xmlDoc = null;
             f.Close();
-            string str = dataTable.Rows[0]["installtype"].ToString().Trim();
+            string installtype = dataTable.Rows[0]["installtype"].ToString().Trim();
             Response.Clear();
-            Response.Write(str);
+            Response.Write(installtype);
             Response.End();
         }
     }

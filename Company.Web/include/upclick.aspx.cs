@@ -6,12 +6,12 @@ namespace ASP {
         
         protected void Page_Load(object sender, System.EventArgs e) {
             Company.Templates.comm comm = new Company.Templates.comm();
-            string str = Microsoft.JScript.GlobalObject.unescape(Company.COMM.yiRequest.GetString2("modeid"));
-            string str2 = Microsoft.JScript.GlobalObject.unescape(Company.COMM.yiRequest.GetString2("type"));
-            string str3 = Microsoft.JScript.GlobalObject.unescape(Company.COMM.yiRequest.GetString2("remark"));
-            string str4 = comm.UpTableClickNum(int.Parse(str), int.Parse(str2), str3);
+            string modeid = Microsoft.JScript.GlobalObject.unescape(Company.COMM.yiRequest.GetString2("modeid"));
+            string type = Microsoft.JScript.GlobalObject.unescape(Company.COMM.yiRequest.GetString2("type"));
+            string remark = Microsoft.JScript.GlobalObject.unescape(Company.COMM.yiRequest.GetString2("remark"));
+            string result = comm.UpTableClickNum(int.Parse(modeid), int.Parse(type), remark);
             Response.Clear();
-            Response.Write(str4);
+            Response.Write(result);
             Response.End();
         }
     }

@@ -6,10 +6,10 @@ namespace ASP {
         
         protected void Page_Load(object sender, System.EventArgs e) {
             Company.Templates.comm comm = new Company.Templates.comm();
-            string str = Microsoft.JScript.GlobalObject.unescape(Company.COMM.yiRequest.GetString2("type"));
-            string str2 = comm.UserInfoPage(int.Parse(str));
+            string type = Microsoft.JScript.GlobalObject.unescape(Company.COMM.yiRequest.GetString2("type"));
+            string html = comm.UserInfoPage(int.Parse(type));
             Response.Clear();
-            Response.Write(str2);
+            Response.Write(html);
             Response.End();
         }
     }
