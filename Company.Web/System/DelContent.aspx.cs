@@ -33,10 +33,10 @@ public partial class System_DelContent : System.Web.UI.Page
         for (int i = 0; i < strid.Length; i++)
         { 
             int numid;
-            if(strid[i].ToString().Trim()!="" && int.TryParse(strid[i], out numid))
+            if(strid[i].Trim()!="" && int.TryParse(strid[i], out numid))
             {
                 DelFile(tablename, tableid, strid[i]);             
-                RecordCount = int.Parse(blldelcontent.DeTable(strid[i], tablename, tableid).ToString().Trim());
+                RecordCount = int.Parse(blldelcontent.DeTable(strid[i], tablename, tableid).Trim());
                
             }
         

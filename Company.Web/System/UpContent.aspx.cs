@@ -42,9 +42,9 @@ public partial class System_UpContent : System.Web.UI.Page
             for (int i = 0; i < strArr.Length; i++)
             {
                 int itemId;
-                if (strArr[i].ToString().Trim() != "" && int.TryParse(strArr[i].Trim(), out itemId))
+                if (strArr[i].Trim() != "" && int.TryParse(strArr[i].Trim(), out itemId))
                 {
-                    ret = int.Parse(bllintable.UpTable(itemId.ToString(), tablename, tableid, modstr).ToString().Trim());
+                    ret = int.Parse(bllintable.UpTable(itemId.ToString(), tablename, tableid, modstr).Trim());
 
                 }
             }

@@ -114,12 +114,12 @@ public partial class System_addInfo : SystemPage
 
         for (int i = 0; i < WatemarkIsAdd.Length; i++)
         {
-            if (WatemarkIsAdd[i].ToString().Trim() == "1")
+            if (WatemarkIsAdd[i].Trim() == "1")
             {
                 IsAddI = true;
             }
 
-            if (WatemarkIsAdd[i].ToString().Trim() == "2")
+            if (WatemarkIsAdd[i].Trim() == "2")
             {
                 IsAddT = true;
             }
@@ -158,13 +158,13 @@ public partial class System_addInfo : SystemPage
                     }
 
                     //生成上传文件的新名称
-                    string filenewname = Company.COMM.RandomCreator.CreateRandomByDateTime().ToString() + i.ToString().Trim();
+                    string filenewname = Company.COMM.RandomCreator.CreateRandomByDateTime() + i.ToString();
                     string NoNameType = Path.GetExtension(Image);
                     string[] filetype = dtwait.Rows[0]["ImgFormat"].ToString().Trim().Split(new char[] { ',' });
 
                     for (int j = 0; j < filetype.Length; j++)
                     {
-                        if ("." + filetype[j].ToString().Trim() == NoNameType)
+                        if ("." + filetype[j].Trim() == NoNameType)
                         {
                             IsPhotoGraph = true;
                         }
@@ -174,7 +174,7 @@ public partial class System_addInfo : SystemPage
                     string[] mTypeArray = mType.Split(new char[] { ',' });
                     for (int j = 0; j < mTypeArray.Length; j++)
                     {
-                        if ("." + mTypeArray[j].ToString().Trim() == NoNameType)
+                        if ("." + mTypeArray[j].Trim() == NoNameType)
                         {
                             IsPhotoGraph = true;
                         }
@@ -250,18 +250,18 @@ public partial class System_addInfo : SystemPage
                 {
                     if (i == strInfo.Length - 1)
                     {
-                        UploadInfoName = UploadInfoName + strInfo[i].ToString().Trim();
+                        UploadInfoName = UploadInfoName + strInfo[i].Trim();
                     }
                     else
                     {
-                        UploadInfoName = UploadInfoName + strInfo[i].ToString().Trim() + ",";
+                        UploadInfoName = UploadInfoName + strInfo[i].Trim() + ",";
                     }
                 }
             }
             string ATableInfo = "";
             string TableInfo = "";
             //判断是否与价格相关
-            if (Company.COMM.handlexml.ReadXMLPara("PageStation.Config", "page", "unlockbuy").ToString().Trim() == "1" && Company.COMM.yiRequest.GetInt("type", 0) == 4)
+            if (Company.COMM.handlexml.ReadXMLPara("PageStation.Config", "page", "unlockbuy").Trim() == "1" && Company.COMM.yiRequest.GetInt("type", 0) == 4)
             {
                 ATableInfo = "ItemBigId,ItemId,InfoTitle,Info,BigTypeId,SmallTypeId,SeoKeyword,SeoDescription,UploadInfo,ClickNum,UploadInfoName,ProductMoney,StaticPage,AddAdmin,Recomm";
                 TableInfo = "@ItemBigId,@ItemId,@InfoTitle,@Info,@BigTypeId,@SmallTypeId,@SeoKeyword,@SeoDescription,@UploadInfo,@ClickNum,@UploadInfoName,@ProductMoney,@StaticPage,@AddAdmin,@Recomm";
@@ -356,11 +356,11 @@ public partial class System_addInfo : SystemPage
                 {
                     if (i == TbInfoArray.Length - 1)
                     {
-                        TbInfo = TbInfo + TbInfoArray[i].ToString().Trim() + "=" + ATbInfoArray[i].ToString().Trim();
+                        TbInfo = TbInfo + TbInfoArray[i].Trim() + "=" + ATbInfoArray[i].Trim();
                     }
                     else
                     {
-                        TbInfo = TbInfo + TbInfoArray[i].ToString().Trim() + "=" + ATbInfoArray[i].ToString().Trim() + ",";
+                        TbInfo = TbInfo + TbInfoArray[i].Trim() + "=" + ATbInfoArray[i].Trim() + ",";
                     }
                 }
 
@@ -381,9 +381,9 @@ public partial class System_addInfo : SystemPage
                     SqlCommand comm = new SqlCommand(strSql, conn);
 
                     comm.Parameters.AddWithValue("@ItemBigId", Company.COMM.yiRequest.GetInt("itembigid", 0));
-                    comm.Parameters.AddWithValue("@ItemId", ntype.ToString().Trim());
-                    comm.Parameters.AddWithValue("@InfoTitle", this.txtInfoTitle.Text.ToString().Trim());
-                    comm.Parameters.AddWithValue("@Info", this.Request["FCKeditor1"].ToString().Trim());
+                    comm.Parameters.AddWithValue("@ItemId", ntype.ToString());
+                    comm.Parameters.AddWithValue("@InfoTitle", this.txtInfoTitle.Text.Trim());
+                    comm.Parameters.AddWithValue("@Info", this.Request["FCKeditor1"].Trim());
                     comm.Parameters.AddWithValue("@BigTypeId", Company.COMM.yiRequest.GetString2("drpitemtwo"));
                     comm.Parameters.AddWithValue("@SmallTypeId", Company.COMM.yiRequest.GetString2("drpitemthree"));
                     comm.Parameters.AddWithValue("@SeoKeyword", Company.COMM.yiRequest.GetString2("txtSeoKeyword"));
@@ -394,28 +394,28 @@ public partial class System_addInfo : SystemPage
                     comm.Parameters.AddWithValue("@ClickNum", Company.COMM.yiRequest.GetString2("txtClickNum"));
                     comm.Parameters.AddWithValue("@UploadInfoName", UploadInfoName);
                     //判断是否与价格相关
-                    if (Company.COMM.handlexml.ReadXMLPara("PageStation.Config", "page", "unlockbuy").ToString().Trim() == "1" && Company.COMM.yiRequest.GetInt("type", 0) == 4)
+                    if (Company.COMM.handlexml.ReadXMLPara("PageStation.Config", "page", "unlockbuy").Trim() == "1" && Company.COMM.yiRequest.GetInt("type", 0) == 4)
                     {
                         try
                         {
-                            comm.Parameters.AddWithValue("@ProductMoney", float.Parse(Request["txtProductMoney"].ToString().Trim()));
+                            comm.Parameters.AddWithValue("@ProductMoney", float.Parse(Request["txtProductMoney"].Trim()));
                         }
                         catch
                         {
                             comm.Parameters.AddWithValue("@ProductMoney", float.Parse("0"));
                         }
                     }
-                    comm.Parameters.AddWithValue("@StaticPage", Company.COMM.Utils.SpecialReplace(Request["txtStaticPage"].ToString().Trim()));
+                    comm.Parameters.AddWithValue("@StaticPage", Company.COMM.Utils.SpecialReplace(Request["txtStaticPage"].Trim()));
                     //操作人
-                    int ntmpAdminId = int.Parse(new Company.COMM.SetCookie().selGetCookies(HttpContext.Current.Request.Cookies["htpAdminId"], "valAdminId").ToString().Trim());
-                    comm.Parameters.AddWithValue("@AddAdmin", ntmpAdminId.ToString().Trim());
+                    int ntmpAdminId = int.Parse(new Company.COMM.SetCookie().selGetCookies(HttpContext.Current.Request.Cookies["htpAdminId"], "valAdminId").Trim());
+                    comm.Parameters.AddWithValue("@AddAdmin", ntmpAdminId.ToString());
 
                     string txtrecomm = "0";
                     if (Request["txtrecomm"] != null)
                     {
-                        txtrecomm = Request["txtrecomm"].ToString().Trim();
+                        txtrecomm = Request["txtrecomm"].Trim();
                     }
-                    comm.Parameters.AddWithValue("@Recomm", txtrecomm.ToString().Trim());
+                    comm.Parameters.AddWithValue("@Recomm", txtrecomm.Trim());
 
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
@@ -424,7 +424,7 @@ public partial class System_addInfo : SystemPage
                         }
                         else
                         {
-                            comm.Parameters.AddWithValue("@" + dt.Rows[i]["FieldName"].ToString().Trim() + "", Request["txt" + dt.Rows[i]["FieldName"].ToString().Trim() + ""].ToString().Trim());
+                            comm.Parameters.AddWithValue("@" + dt.Rows[i]["FieldName"].ToString().Trim() + "", Request["txt" + dt.Rows[i]["FieldName"].ToString().Trim() + ""].Trim());
                         }
                     }
                     //加载主键
@@ -486,9 +486,9 @@ public partial class System_addInfo : SystemPage
                     SqlCommand comm = new SqlCommand(strSql, conn);
 
                     comm.Parameters.AddWithValue("@ItemBigId", Company.COMM.yiRequest.GetInt("itembigid", 0));
-                    comm.Parameters.AddWithValue("@ItemId", ntype.ToString().Trim());
-                    comm.Parameters.AddWithValue("@InfoTitle", this.txtInfoTitle.Text.ToString().Trim());
-                    comm.Parameters.AddWithValue("@Info", this.Request["FCKeditor1"].ToString().Trim());
+                    comm.Parameters.AddWithValue("@ItemId", ntype.ToString());
+                    comm.Parameters.AddWithValue("@InfoTitle", this.txtInfoTitle.Text.Trim());
+                    comm.Parameters.AddWithValue("@Info", this.Request["FCKeditor1"].Trim());
                     comm.Parameters.AddWithValue("@BigTypeId", Company.COMM.yiRequest.GetString2("drpitemtwo"));
                     comm.Parameters.AddWithValue("@SmallTypeId", Company.COMM.yiRequest.GetString2("drpitemthree"));
                     comm.Parameters.AddWithValue("@SeoKeyword", Company.COMM.yiRequest.GetString2("txtSeoKeyword"));
@@ -498,11 +498,11 @@ public partial class System_addInfo : SystemPage
                     comm.Parameters.AddWithValue("@ClickNum", Company.COMM.yiRequest.GetString2("txtClickNum"));
                     comm.Parameters.AddWithValue("@UploadInfoName", UploadInfoName);
                     //判断是否与价格相关
-                    if (Company.COMM.handlexml.ReadXMLPara("PageStation.Config", "page", "unlockbuy").ToString().Trim() == "1" && Company.COMM.yiRequest.GetInt("type", 0) == 4)
+                    if (Company.COMM.handlexml.ReadXMLPara("PageStation.Config", "page", "unlockbuy").Trim() == "1" && Company.COMM.yiRequest.GetInt("type", 0) == 4)
                     {
                         try
                         {
-                            comm.Parameters.AddWithValue("@ProductMoney", float.Parse(Request["txtProductMoney"].ToString().Trim()));
+                            comm.Parameters.AddWithValue("@ProductMoney", float.Parse(Request["txtProductMoney"].Trim()));
                         }
                         catch
                         {
@@ -511,15 +511,15 @@ public partial class System_addInfo : SystemPage
                     }
                     comm.Parameters.AddWithValue("@StaticPage", Company.COMM.Utils.SpecialReplace(Company.COMM.yiRequest.GetString2("txtStaticPage")));
                     //操作人
-                    int ntmpAdminId = int.Parse(new Company.COMM.SetCookie().selGetCookies(HttpContext.Current.Request.Cookies["htpAdminId"], "valAdminId").ToString().Trim());
-                    comm.Parameters.AddWithValue("@AddAdmin", ntmpAdminId.ToString().Trim());
+                    int ntmpAdminId = int.Parse(new Company.COMM.SetCookie().selGetCookies(HttpContext.Current.Request.Cookies["htpAdminId"], "valAdminId").Trim());
+                    comm.Parameters.AddWithValue("@AddAdmin", ntmpAdminId.ToString());
 
                     string txtrecomm = "0";
                     if (Request["txtrecomm"] != null)
                     {
-                        txtrecomm = Request["txtrecomm"].ToString().Trim();
+                        txtrecomm = Request["txtrecomm"].Trim();
                     }
-                    comm.Parameters.AddWithValue("@Recomm", txtrecomm.ToString().Trim());
+                    comm.Parameters.AddWithValue("@Recomm", txtrecomm.Trim());
 
 
                     for (int i = 0; i < dt.Rows.Count; i++)
@@ -529,7 +529,7 @@ public partial class System_addInfo : SystemPage
                         }
                         else
                         {
-                            comm.Parameters.AddWithValue("@" + dt.Rows[i]["FieldName"].ToString().Trim() + "", Request["txt" + dt.Rows[i]["FieldName"].ToString().Trim() + ""].ToString().Trim());
+                            comm.Parameters.AddWithValue("@" + dt.Rows[i]["FieldName"].ToString().Trim() + "", Request["txt" + dt.Rows[i]["FieldName"].ToString().Trim() + ""].Trim());
                         }
                     }
                     try

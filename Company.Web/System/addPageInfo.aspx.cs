@@ -33,14 +33,14 @@ public partial class System_addPageInfo : Company.COMM.SystemPage
         string strCompanyPost = yiRequest.GetString2("txtCompanyPost");
         string strCompanyEmail = yiRequest.GetString2("txtCompanyEmail");
         string strCompanyHttp = yiRequest.GetString2("txtCompanyHttp");
-        string strCompanyNews = txtCompanyNews.Value.ToString().Trim();
-        string strCompSynopsis = txtCompSynopsis.Value.ToString().Trim();
+        string strCompanyNews = txtCompanyNews.Value.Trim();
+        string strCompSynopsis = txtCompSynopsis.Value.Trim();
         string strCompanyCase = yiRequest.GetString2("txtCompanyCase");
         string strCopyright = yiRequest.GetString2("txtCopyright");
 
         PageInfo bllPageInfo = new PageInfo();
         int iResult = -1;
-        iResult = int.Parse(bllPageInfo.upPageInfo(strCompanyName, strCompanyAddress, strCompanyPhone, strCompanyTel, strCompanyFax, strCompanyQq, strCompanyPost, strCompanyEmail, strCompanyHttp, strCompanyNews, strCompSynopsis, strCompanyCase, strCopyright).ToString().Trim());
+        iResult = int.Parse(bllPageInfo.upPageInfo(strCompanyName, strCompanyAddress, strCompanyPhone, strCompanyTel, strCompanyFax, strCompanyQq, strCompanyPost, strCompanyEmail, strCompanyHttp, strCompanyNews, strCompSynopsis, strCompanyCase, strCopyright).Trim());
         if (iResult > 0)
         {
             pagestatic mc = new pagestatic();

@@ -42,17 +42,17 @@ public partial class System_addadmin : SystemPage
             return;
         }
         int ret = -1;
-        string AdminName = txtAdminName.Text.ToString().Trim();
-        string AdminPassword = txtAdminPassword2.Text.ToString().Trim();
-        string AdminTrueName = txtAdminTrueName.Text.ToString().Trim();
+        string AdminName = txtAdminName.Text.Trim();
+        string AdminPassword = txtAdminPassword2.Text.Trim();
+        string AdminTrueName = txtAdminTrueName.Text.Trim();
         string AdminSex = yiRequest.GetString2("rdAdminSex");
-        string AdminPhone = txtAdminPhone.Text.ToString().Trim();
-        string AdminTel = txtAdminTel.Text.ToString().Trim();
-        string AdminEmail = txtAdminEmail.Text.ToString().Trim();
-        string AdminQq = txtAdminQq.Text.ToString().Trim();
-        string AdminMsn = txtAdminMsn.Text.ToString().Trim();
-        string AdminTaobao = txtAdminTaobao.Text.ToString().Trim();
-        string AdminIntro = txtAdminIntro.Text.ToString().Trim();
+        string AdminPhone = txtAdminPhone.Text.Trim();
+        string AdminTel = txtAdminTel.Text.Trim();
+        string AdminEmail = txtAdminEmail.Text.Trim();
+        string AdminQq = txtAdminQq.Text.Trim();
+        string AdminMsn = txtAdminMsn.Text.Trim();
+        string AdminTaobao = txtAdminTaobao.Text.Trim();
+        string AdminIntro = txtAdminIntro.Text.Trim();
 
         string AdminIntropower = "";
         if (yiRequest.GetString2("ckAdminIntropower") != "")
@@ -98,7 +98,7 @@ public partial class System_addadmin : SystemPage
             this.Page.ClientScript.RegisterStartupScript(GetType(), "warning", "<script language='javascript'>alert('请选择栏目权限!');window.history.go(-1);</script>");
             return;
         }
-        string AdminLandIp = new Company.COMM.IP().IPAddress.ToString().Trim();
+        string AdminLandIp = new Company.COMM.IP().IPAddress.Trim();
 
 
 
@@ -126,17 +126,17 @@ public partial class System_addadmin : SystemPage
             return;
         }
         int ret = -1;
-        string AdminName = txtAdminName.Text.ToString().Trim();
-        string AdminPassword = txtAdminPassword2.Text.ToString().Trim();
-        string AdminTrueName = txtAdminTrueName.Text.ToString().Trim();
+        string AdminName = txtAdminName.Text.Trim();
+        string AdminPassword = txtAdminPassword2.Text.Trim();
+        string AdminTrueName = txtAdminTrueName.Text.Trim();
         string AdminSex = yiRequest.GetString2("rdAdminSex");
-        string AdminPhone = txtAdminPhone.Text.ToString().Trim();
-        string AdminTel = txtAdminTel.Text.ToString().Trim();
-        string AdminEmail = txtAdminEmail.Text.ToString().Trim();
-        string AdminQq = txtAdminQq.Text.ToString().Trim();
-        string AdminMsn = txtAdminMsn.Text.ToString().Trim();
-        string AdminTaobao = txtAdminTaobao.Text.ToString().Trim();
-        string AdminIntro = txtAdminIntro.Text.ToString().Trim();
+        string AdminPhone = txtAdminPhone.Text.Trim();
+        string AdminTel = txtAdminTel.Text.Trim();
+        string AdminEmail = txtAdminEmail.Text.Trim();
+        string AdminQq = txtAdminQq.Text.Trim();
+        string AdminMsn = txtAdminMsn.Text.Trim();
+        string AdminTaobao = txtAdminTaobao.Text.Trim();
+        string AdminIntro = txtAdminIntro.Text.Trim();
 
         string AdminIntropower = "";
         if (yiRequest.GetString2("ckAdminIntropower") != "")
@@ -185,7 +185,7 @@ public partial class System_addadmin : SystemPage
 
 
         Company.BLL.Admin bll = new Company.BLL.Admin();
-        ret = int.Parse(bll.UpAdmin(int.Parse(Request["id"].ToString().Trim()), AdminName, AdminPassword, AdminTrueName, AdminSex, AdminPhone, AdminTel, AdminEmail, AdminQq, AdminMsn, AdminTaobao, AdminIntro, AdminIntropower, AdminHandpower, AdminColumnpower));
+        ret = int.Parse(bll.UpAdmin(int.Parse(Request["id"].Trim()), AdminName, AdminPassword, AdminTrueName, AdminSex, AdminPhone, AdminTel, AdminEmail, AdminQq, AdminMsn, AdminTaobao, AdminIntro, AdminIntropower, AdminHandpower, AdminColumnpower));
         if (ret > 0)
         {
             RegisterStartupScript("page", "window.location.href='adminlist.aspx';", "成功执行");

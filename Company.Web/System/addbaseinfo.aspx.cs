@@ -31,19 +31,19 @@ public partial class System_addbaseinfo : SystemPage
         {
             BaseLogo = Uploadimg.FillUploadimg(fuBaseLogo, "UploadImg");
         }
-        string BaseName = txtBaseName.Text.ToString().Trim();
+        string BaseName = txtBaseName.Text.Trim();
         string BaseLogo2 = BaseLogo;
         string SeoKeyword = dt.Rows[0]["SeoKeyword"].ToString().Trim();
         string SeoDescription = dt.Rows[0]["SeoDescription"].ToString().Trim();
         string Author = dt.Rows[0]["Author"].ToString().Trim();
         string Copyright = dt.Rows[0]["Copyright"].ToString().Trim();
         // The value is read from the posted form by field name, not from a server control.
-        string StatisticsCode = Request["txtStatisticsCode"].ToString().Trim();
+        string StatisticsCode = Request["txtStatisticsCode"].Trim();
 
         int Flag = -1;
 
         BaseInfo bllbaseinfo = new BaseInfo();
-        Flag = int.Parse(bllbaseinfo.upBaseInfo(BaseName, BaseLogo2, SeoKeyword, SeoDescription, Author, Copyright, StatisticsCode).ToString().Trim());
+        Flag = int.Parse(bllbaseinfo.upBaseInfo(BaseName, BaseLogo2, SeoKeyword, SeoDescription, Author, Copyright, StatisticsCode).Trim());
 
         if (Flag > 0)
         {

@@ -32,15 +32,15 @@ public partial class System_addbaseinfo2 : SystemPage
         }
         String basename = dt.Rows[0]["BaseName"].ToString().Trim();
         String baselogo = logo;
-        String metatagkeyword = Request["txtSeoKeyword"].ToString().Trim();
-        String metatagdescription = Request["txtSeoDescription"].ToString().Trim();
-        String metatagauthor = Request["txtAuthor"].ToString().Trim();
-        String metatagcopyright = Request["txtSeocopyright"].ToString().Trim();
+        String metatagkeyword = Request["txtSeoKeyword"].Trim();
+        String metatagdescription = Request["txtSeoDescription"].Trim();
+        String metatagauthor = Request["txtAuthor"].Trim();
+        String metatagcopyright = Request["txtSeocopyright"].Trim();
         String codising = dt.Rows[0]["StatisticsCode"].ToString().Trim();
 
         int iExecute = -1;
         BaseInfo bll = new BaseInfo();
-        iExecute = int.Parse(bll.upBaseInfo(basename, baselogo, metatagkeyword, metatagdescription, metatagauthor, metatagcopyright, codising).ToString().Trim());
+        iExecute = int.Parse(bll.upBaseInfo(basename, baselogo, metatagkeyword, metatagdescription, metatagauthor, metatagcopyright, codising).Trim());
         if (iExecute > 0)
         {
             RegisterStartupScript("page", "window.location.href='addbaseinfo2.aspx';", "成功执行");

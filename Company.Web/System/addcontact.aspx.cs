@@ -65,19 +65,19 @@ public partial class System_addcontact : SystemPage
         xe_contact_id.InnerText = confavorid;
         xe_contact.AppendChild(xe_contact_id);
         XmlElement xe_contact_title = xmlnews.CreateElement("contact_title");
-        xe_contact_title.InnerText = Request["txtcontacttitle"].ToString().Trim();
+        xe_contact_title.InnerText = Request["txtcontacttitle"].Trim();
         xe_contact.AppendChild(xe_contact_title);
         XmlElement xe_contact_order = xmlnews.CreateElement("contact_order");
-        xe_contact_order.InnerText = Request["txtcontactorder"].ToString().Trim();
+        xe_contact_order.InnerText = Request["txtcontactorder"].Trim();
         xe_contact.AppendChild(xe_contact_order);
         XmlElement xe_contact_qq = xmlnews.CreateElement("contact_qq");
-        xe_contact_qq.InnerText = Request["txtcontactqq"].ToString().Trim();
+        xe_contact_qq.InnerText = Request["txtcontactqq"].Trim();
         xe_contact.AppendChild(xe_contact_qq);
         XmlElement xe_contact_alww = xmlnews.CreateElement("contact_alww");
-        xe_contact_alww.InnerText = Request["txtcontactalww"].ToString().Trim();
+        xe_contact_alww.InnerText = Request["txtcontactalww"].Trim();
         xe_contact.AppendChild(xe_contact_alww);
         XmlElement xe_contact_msn = xmlnews.CreateElement("contact_msn");
-        xe_contact_msn.InnerText = Request["txtcontactmsn"].ToString().Trim();
+        xe_contact_msn.InnerText = Request["txtcontactmsn"].Trim();
         xe_contact.AppendChild(xe_contact_msn);
         XmlElement xe_contact_time = xmlnews.CreateElement("contact_time");
         xe_contact_time.InnerText = DateTime.Now.ToString().Trim();
@@ -98,13 +98,13 @@ public partial class System_addcontact : SystemPage
         {
             nlrow = nlcon.Item(j).SelectNodes("contact_id");
             System.Xml.XmlElement xe1 = (System.Xml.XmlElement)nlrow.Item(0);
-            if (xe1.InnerText == contactid.ToString().Trim())
+            if (xe1.InnerText == contactid.ToString())
             {
-                xe1.ParentNode.ChildNodes.Item(1).InnerText = Request["txtcontacttitle"].ToString().Trim();
-                xe1.ParentNode.ChildNodes.Item(2).InnerText = Request["txtcontactorder"].ToString().Trim();
-                xe1.ParentNode.ChildNodes.Item(3).InnerText = Request["txtcontactqq"].ToString().Trim();
-                xe1.ParentNode.ChildNodes.Item(4).InnerText = Request["txtcontactalww"].ToString().Trim();
-                xe1.ParentNode.ChildNodes.Item(5).InnerText = Request["txtcontactmsn"].ToString().Trim();
+                xe1.ParentNode.ChildNodes.Item(1).InnerText = Request["txtcontacttitle"].Trim();
+                xe1.ParentNode.ChildNodes.Item(2).InnerText = Request["txtcontactorder"].Trim();
+                xe1.ParentNode.ChildNodes.Item(3).InnerText = Request["txtcontactqq"].Trim();
+                xe1.ParentNode.ChildNodes.Item(4).InnerText = Request["txtcontactalww"].Trim();
+                xe1.ParentNode.ChildNodes.Item(5).InnerText = Request["txtcontactmsn"].Trim();
             }
 
         }

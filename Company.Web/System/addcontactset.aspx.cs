@@ -35,13 +35,13 @@ public partial class System_addcontactset : SystemPage
 
                 if (xmll.InnerText == "1")
                 {
-                    xmll.ParentNode.ChildNodes.Item(1).InnerText = Request["radcontactsettype"].ToString().Trim();
-                    xmll.ParentNode.ChildNodes.Item(2).InnerText = Request["txtrightdistance"].ToString().Trim();
-                    xmll.ParentNode.ChildNodes.Item(3).InnerText = Request["txttopdistance"].ToString().Trim();
-                    xmll.ParentNode.ChildNodes.Item(4).InnerText = Request["rdqq"].ToString().Trim();
-                    xmll.ParentNode.ChildNodes.Item(5).InnerText = Request["rdalww"].ToString().Trim();
-                    xmll.ParentNode.ChildNodes.Item(6).InnerText = Request["rdmsn"].ToString().Trim();
-                    xmll.ParentNode.ChildNodes.Item(7).InnerText = Request["txtcontactsetintro"].ToString().Trim();
+                    xmll.ParentNode.ChildNodes.Item(1).InnerText = Request["radcontactsettype"].Trim();
+                    xmll.ParentNode.ChildNodes.Item(2).InnerText = Request["txtrightdistance"].Trim();
+                    xmll.ParentNode.ChildNodes.Item(3).InnerText = Request["txttopdistance"].Trim();
+                    xmll.ParentNode.ChildNodes.Item(4).InnerText = Request["rdqq"].Trim();
+                    xmll.ParentNode.ChildNodes.Item(5).InnerText = Request["rdalww"].Trim();
+                    xmll.ParentNode.ChildNodes.Item(6).InnerText = Request["rdmsn"].Trim();
+                    xmll.ParentNode.ChildNodes.Item(7).InnerText = Request["txtcontactsetintro"].Trim();
                     
                 }
 

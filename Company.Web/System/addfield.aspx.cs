@@ -99,17 +99,17 @@ public partial class System_addfield : Company.COMM.SystemPage
     {
         int iId = -1;
         int TypeFlag = yiRequest.GetInt("type", 0);
-        string strFieldName = txtFieldName.Text.ToString().Trim();
+        string strFieldName = txtFieldName.Text.Trim();
         
-        string strFieldMarker = txtFieldMarker.Text.ToString().Trim();
+        string strFieldMarker = txtFieldMarker.Text.Trim();
         int iFieldType = yiRequest.GetInt("radFieldType", 0);
-        int iGradation = int.Parse(txtGradation.Text.ToString().Trim().Trim());
-        int Postion = int.Parse(rblPostion.SelectedValue.ToString().Trim());
-        string FieldText = txtFieldText.Text.ToString().Trim();
-        int IsNullColumn = int.Parse(slIsNullColumn.SelectedValue.ToString().Trim());
+        int iGradation = int.Parse(txtGradation.Text.Trim().Trim());
+        int Postion = int.Parse(rblPostion.SelectedValue.Trim());
+        string FieldText = txtFieldText.Text.Trim();
+        int IsNullColumn = int.Parse(slIsNullColumn.SelectedValue.Trim());
 
 
-        iId = int.Parse(field.InsField(strFieldName, strFieldMarker, iFieldType, TypeFlag, iGradation, Postion, FieldText, IsNullColumn).ToString().Trim());
+        iId = int.Parse(field.InsField(strFieldName, strFieldMarker, iFieldType, TypeFlag, iGradation, Postion, FieldText, IsNullColumn).Trim());
         if (iId > 0)
         {
             base.RegisterStartupScript("page", "window.location.href='fieldcolumn.aspx?type="+TypeFlag+"';", "成功执行");
@@ -127,15 +127,15 @@ public partial class System_addfield : Company.COMM.SystemPage
         int iId = -1;
         int upFieldId = yiRequest.GetInt("id", 0);
         int TypeFlag = yiRequest.GetInt("type", 0);
-        string strFieldName = txtFieldName.Text.ToString().Trim();
-        string strFieldMarker = txtFieldMarker.Text.ToString().Trim();
+        string strFieldName = txtFieldName.Text.Trim();
+        string strFieldMarker = txtFieldMarker.Text.Trim();
         int iFieldType = yiRequest.GetInt("radFieldType", 0);
-        int iGradation = int.Parse(txtGradation.Text.ToString().Trim().Trim());
-        int Postion = int.Parse(rblPostion.SelectedValue.ToString().Trim());
-        string FieldText = txtFieldText.Text.ToString().Trim();
-        int IsNullColumn = int.Parse(slIsNullColumn.SelectedValue.ToString().Trim());
+        int iGradation = int.Parse(txtGradation.Text.Trim().Trim());
+        int Postion = int.Parse(rblPostion.SelectedValue.Trim());
+        string FieldText = txtFieldText.Text.Trim();
+        int IsNullColumn = int.Parse(slIsNullColumn.SelectedValue.Trim());
 
-        iId = int.Parse(field.UpField(upFieldId, strFieldName, strFieldMarker, iFieldType, TypeFlag, iGradation, Postion, FieldText, IsNullColumn).ToString().Trim());
+        iId = int.Parse(field.UpField(upFieldId, strFieldName, strFieldMarker, iFieldType, TypeFlag, iGradation, Postion, FieldText, IsNullColumn).Trim());
         if (iId > 0)
         {
             base.RegisterStartupScript("page", "window.location.href='fieldcolumn.aspx?type=" + TypeFlag + "';", "成功执行");

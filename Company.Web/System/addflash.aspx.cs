@@ -30,8 +30,8 @@ public partial class System_addflash : SystemPage
             string[] strLinkUrl = dtDefaultFlash.Rows[0]["DefaultFlashLink"].ToString().Split(',');
             for (int i = 0; i < strUrl.Length - 1; i++)
             {
-                strDefaultFlash = strDefaultFlash + "图片地址：<input name=\"File\" type=\"file\" class=\"FileUpStyle\" id=\"File1\" value=\"" + strUrl[i].ToString().Trim() + "\"/>&nbsp;&nbsp;<label id=\"Linkname\">链接地址：</label>";
-                strDefaultFlash = strDefaultFlash + "<input name=\"Link\" type=\"text\" maxlength=\"20\" class=\"inputtext\"  size=\"20\" value=\"" + strLinkUrl[i].ToString().Trim() + "\"/>";
+                strDefaultFlash = strDefaultFlash + "图片地址：<input name=\"File\" type=\"file\" class=\"FileUpStyle\" id=\"File1\" value=\"" + strUrl[i].Trim() + "\"/>&nbsp;&nbsp;<label id=\"Linkname\">链接地址：</label>";
+                strDefaultFlash = strDefaultFlash + "<input name=\"Link\" type=\"text\" maxlength=\"20\" class=\"inputtext\"  size=\"20\" value=\"" + strLinkUrl[i].Trim() + "\"/>";
                 strDefaultFlash = strDefaultFlash + "<input name=\"button1\" id=\"button1\" type=\"button\" value=\"增加上传文件\" onclick=\"addFile()\" style=\"border-right: #6699cc 1px solid; border-top: #6699cc 1px solid; font-size: 9pt; border-left: #6699cc 1px solid; width: 100px; border-bottom: #6699cc 1px solid;\">";
                 strDefaultFlash = strDefaultFlash + "<br />";
             }
@@ -45,8 +45,8 @@ public partial class System_addflash : SystemPage
                 strFlashType = new Company.BLL.Item().GetItemById(yiRequest.GetInt("id", 0)).Rows[0]["FlashType"].ToString().Trim();
                 for (int i = 0; i < strUrl.Length - 1; i++)
                 {
-                    strDefaultFlash = strDefaultFlash + "图片地址：<input name=\"File\" type=\"file\" class=\"FileUpStyle\" id=\"File1\" value=\"" + strUrl[i].ToString().Trim() + "\"/>&nbsp;&nbsp;<label id=\"Linkname\">链接地址：</label>";
-                    strDefaultFlash = strDefaultFlash + "<input name=\"Link\" type=\"text\" maxlength=\"20\" class=\"inputtext\"  size=\"20\" value=\"" + strLinkUrl[i].ToString().Trim() + "\"/>";
+                    strDefaultFlash = strDefaultFlash + "图片地址：<input name=\"File\" type=\"file\" class=\"FileUpStyle\" id=\"File1\" value=\"" + strUrl[i].Trim() + "\"/>&nbsp;&nbsp;<label id=\"Linkname\">链接地址：</label>";
+                    strDefaultFlash = strDefaultFlash + "<input name=\"Link\" type=\"text\" maxlength=\"20\" class=\"inputtext\"  size=\"20\" value=\"" + strLinkUrl[i].Trim() + "\"/>";
                     strDefaultFlash = strDefaultFlash + "<input name=\"button1\" id=\"button1\" type=\"button\" value=\"增加上传文件\" onclick=\"addFile()\" style=\"border-right: #6699cc 1px solid; border-top: #6699cc 1px solid; font-size: 9pt; border-left: #6699cc 1px solid; width: 100px; border-bottom: #6699cc 1px solid;\">";
                     strDefaultFlash = strDefaultFlash + "<br />";
                 }
@@ -88,7 +88,7 @@ public partial class System_addflash : SystemPage
                     string filename = uploadedFiles[i].FileName.Substring(uploadedFiles[i].FileName.LastIndexOf("\\") + 1);
                     if (filename != "")
                     {
-                        string name = RandomCreator.CreateRandomByDateTime().ToString() + i.ToString().Trim();
+                        string name = RandomCreator.CreateRandomByDateTime() + i.ToString();
                         string extension = Path.GetExtension(filename);
                         if (!IsFlashFile(extension))
                         {
@@ -113,12 +113,12 @@ public partial class System_addflash : SystemPage
                 string[] strLinkArr = Request.Form.GetValues("Link");
                 for (int k = 0; k < strLinkArr.Length; k++)
                 {
-                    strLinkUrl = strLinkUrl + strLinkArr[k].ToString().Trim() + ",";
+                    strLinkUrl = strLinkUrl + strLinkArr[k].Trim() + ",";
                 }
                 Company.BLL.DefaultFlash bll = new Company.BLL.DefaultFlash();
                 int ret = -1;
                 //更新
-                ret = int.Parse(bll.upDefaultFlash(PicUrl, strLinkUrl).ToString().Trim());
+                ret = int.Parse(bll.upDefaultFlash(PicUrl, strLinkUrl).Trim());
                 //跳转
 
                 if (ret > 0)
@@ -147,14 +147,14 @@ public partial class System_addflash : SystemPage
 
             HttpFileCollection uploadedFiles = System.Web.HttpContext.Current.Request.Files;
             string PicUrl = "";
-            PicUrl = new Company.BLL.Item().GetItemById(yiRequest.GetInt("id", 0)).Rows[0]["FlashUrl"].ToString().ToString().Trim();
+            PicUrl = new Company.BLL.Item().GetItemById(yiRequest.GetInt("id", 0)).Rows[0]["FlashUrl"].ToString().Trim();
 
             for (int i = 0; i < uploadedFiles.Count; i++)
             {
                 string filename = uploadedFiles[i].FileName.Substring(uploadedFiles[i].FileName.LastIndexOf("\\") + 1);
                 if (filename != "")
                 {
-                    string name = RandomCreator.CreateRandomByDateTime().ToString();
+                    string name = RandomCreator.CreateRandomByDateTime();
                     string extension = Path.GetExtension(filename);
                     if (!IsFlashFile(extension))
                     {
@@ -180,7 +180,7 @@ public partial class System_addflash : SystemPage
             string[] strLinkArr = Request.Form.GetValues("Link");
             for (int k = 0; k < strLinkArr.Length; k++)
             {
-                strLinkUrl = strLinkUrl + strLinkArr[k].ToString().Trim() + ",";
+                strLinkUrl = strLinkUrl + strLinkArr[k].Trim() + ",";
             }
 
             string type = yiRequest.GetString2("nav");
@@ -188,7 +188,7 @@ public partial class System_addflash : SystemPage
             Company.BLL.Item bll = new Company.BLL.Item();
             int ret = -1;
             //更新
-            ret = int.Parse(bll.upItemFlash(id, int.Parse(type.ToString().Trim()), PicUrl, strLinkUrl).ToString().Trim());
+            ret = int.Parse(bll.upItemFlash(id, int.Parse(type.Trim()), PicUrl, strLinkUrl).Trim());
             //跳转
 
             if (ret > 0)

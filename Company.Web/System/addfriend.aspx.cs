@@ -67,7 +67,7 @@ public partial class System_addfriend : SystemPage
                 {
                     // The saved name is the RandomCreator value plus the slot index plus the
                     // original extension, e.g. slot 0 with ".png" gives that value + "0.png".
-                    string Fildname = RandomCreator.CreateRandomByDateTime().ToString() + i.ToString().Trim();
+                    string Fildname = RandomCreator.CreateRandomByDateTime() + i.ToString();
                     // IsImageFile has already required one of its extensions, so a dot is present.
                     string Fildleixing = fName.Substring(fName.LastIndexOf("."));
                     string UpLoadFile1 = "UploadImg";
@@ -82,7 +82,7 @@ public partial class System_addfriend : SystemPage
                 {
                     if (yiRequest.GetInt("id", 0) != 0)
                     {
-                        DataTable dt = bllfriendlink.GetFriendLinkById(int.Parse(Request["id"].ToString().Trim()));
+                        DataTable dt = bllfriendlink.GetFriendLinkById(int.Parse(Request["id"].Trim()));
                         LinkInfoPic = dt.Rows[0]["LinkInfo"].ToString().Trim();
                     }
                 }
@@ -98,18 +98,18 @@ public partial class System_addfriend : SystemPage
         // IsMatch is not anchored, so the address passes if an http or https URL appears anywhere
         // in it.
         Regex RegexObj = new Regex(@"(http(s)?://([\w-]+\.)+[A-Za-z0-9]+(/[A-Za-z0-9] ./?%&=]*)?)", RegexOptions.IgnoreCase);
-        if (!RegexObj.IsMatch(txtLinkAddress.Text.ToString().Trim()))
+        if (!RegexObj.IsMatch(txtLinkAddress.Text.Trim()))
         {
             exeTrue = false;
             Page.ClientScript.RegisterStartupScript(this.GetType(), "warning", "<script language='javascript'>alert('地址格式必须为网址!');window.history.go(-1);</script>");
         }
         if (exeTrue)
         {
-            int LinkType = int.Parse(rblLinkType.SelectedValue.ToString().Trim());
-            string LinkAddress = txtLinkAddress.Text.ToString().Trim();
-            string Explain = txtExplain.Text.ToString().Trim();
-            int Gadation = int.Parse(txtGadation.Text.ToString().Trim());
-            string LinkName = txtLinkName.Text.ToString().Trim();
+            int LinkType = int.Parse(rblLinkType.SelectedValue.Trim());
+            string LinkAddress = txtLinkAddress.Text.Trim();
+            string Explain = txtExplain.Text.Trim();
+            int Gadation = int.Parse(txtGadation.Text.Trim());
+            string LinkName = txtLinkName.Text.Trim();
             if (yiRequest.GetInt("id", 0) != 0)
             {
                 // Editing needs the "editor" right and adding needs the "add" right.
@@ -119,7 +119,7 @@ public partial class System_addfriend : SystemPage
                     return;
                 }
                 int FriendLinkId = yiRequest.GetInt("id", 0);
-                Flag = int.Parse(bllfriendlink.UpFriendLink(FriendLinkId, LinkType, LinkAddress, LinkInfoPic, Explain, Gadation, LinkName).ToString().Trim());
+                Flag = int.Parse(bllfriendlink.UpFriendLink(FriendLinkId, LinkType, LinkAddress, LinkInfoPic, Explain, Gadation, LinkName).Trim());
             }
             else
             {
@@ -128,7 +128,7 @@ public partial class System_addfriend : SystemPage
                     RegisterStartupScript("page", "location.href=location.href;", "对不起，你没有添加操作权限!");
                     return;
                 }
-                Flag = int.Parse(bllfriendlink.InsFriendLink(LinkType, LinkAddress, LinkInfoPic, Explain, Gadation, LinkName).ToString().Trim());
+                Flag = int.Parse(bllfriendlink.InsFriendLink(LinkType, LinkAddress, LinkInfoPic, Explain, Gadation, LinkName).Trim());
             }
             if (Flag > 0)
             {

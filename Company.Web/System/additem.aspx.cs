@@ -87,7 +87,7 @@ public partial class System_additem : SystemPage
 
     protected void rblItemAttribute_SelectedIndexChanged(object sender, EventArgs e)
     {
-        if (rblItemAttribute.SelectedValue.ToString().Trim() == "1")//栏目属性为[本站栏目]
+        if (rblItemAttribute.SelectedValue.Trim() == "1")//栏目属性为[本站栏目]
         {
             nolinkhidden.Visible = true;
             linkhidden.Visible = false;
@@ -107,14 +107,14 @@ public partial class System_additem : SystemPage
     protected void BtnSubmit_Click(object sender, EventArgs e)
     {
         bool flag = true;
-        if (rblItemAttribute.SelectedValue.ToString().Trim() == "1" && yiRequest.GetInt("dodItemType", 0) != 0)//为本站栏目
+        if (rblItemAttribute.SelectedValue.Trim() == "1" && yiRequest.GetInt("dodItemType", 0) != 0)//为本站栏目
         {
-                if (txtItemFolder.Text.ToString().Trim() == "")
+                if (txtItemFolder.Text.Trim() == "")
                 {
                     flag = false;
                     Page.ClientScript.RegisterStartupScript(GetType(), "warning", "<script language='javascript'>alert('静态页面文件夹不能为空!');window.history.go(-1);</script>");
                 }
-                if (txtStaticPage.Text.ToString().Trim() == "")
+                if (txtStaticPage.Text.Trim() == "")
                 {
                     flag = false;
                     Page.ClientScript.RegisterStartupScript(GetType(), "warning", "<script language='javascript'>alert('静态页面名称不能为空!');window.history.go(-1);</script>");
@@ -125,9 +125,9 @@ public partial class System_additem : SystemPage
                     DataTable tblsame;
                     if (yiRequest.GetString2("update") != "")
                     {
-                        rs1 = "ItemFolder ='" + txtItemFolder.Text.ToString().Trim().Replace("'", "''") + "' and ItemId <> " + yiRequest.GetInt("id", 0) + "";
+                        rs1 = "ItemFolder ='" + txtItemFolder.Text.Trim().Replace("'", "''") + "' and ItemId <> " + yiRequest.GetInt("id", 0) + "";
                         tblsame = bllitem.GetItemByRemark(rs1);
-                        if (Array.Exists(tblsame.Select(), row => txtStaticPage.Text.ToString().Trim() == row["StaticPage"].ToString().Trim()))
+                        if (Array.Exists(tblsame.Select(), row => txtStaticPage.Text.Trim() == row["StaticPage"].ToString().Trim()))
                         {
                             flag = false;
                             Page.ClientScript.RegisterStartupScript(GetType(), "warning", "<script language='javascript'>alert('静态页面名称在相同静态页面文件夹下已存在!请修改!');window.history.go(-1);</script>");
@@ -135,9 +135,9 @@ public partial class System_additem : SystemPage
                     }
                     else
                     {
-                        rs1 = "ItemFolder ='" + txtItemFolder.Text.ToString().Trim().Replace("'", "''") + "'";
+                        rs1 = "ItemFolder ='" + txtItemFolder.Text.Trim().Replace("'", "''") + "'";
                         tblsame = bllitem.GetItemByRemark(rs1);
-                        if (Array.Exists(tblsame.Select(), row => txtStaticPage.Text.ToString().Trim() == row["StaticPage"].ToString().Trim()))
+                        if (Array.Exists(tblsame.Select(), row => txtStaticPage.Text.Trim() == row["StaticPage"].ToString().Trim()))
                         {
                             flag = false;
                             Page.ClientScript.RegisterStartupScript(GetType(), "warning", "<script language='javascript'>alert('静态页面名称在相同静态页面文件夹下已存在!请修改!');window.history.go(-1);</script>");
@@ -149,7 +149,7 @@ public partial class System_additem : SystemPage
                     string[] sArray = s.Split(',');
                     for (int i = 0; i <= sArray.Length - 1; i++)
                     {
-                        if (txtStaticPage.Text.ToString().Trim() == sArray[i].ToString().Trim())
+                        if (txtStaticPage.Text.Trim() == sArray[i].Trim())
                         {
                             flag1 = false;
                         }
@@ -163,7 +163,7 @@ public partial class System_additem : SystemPage
                 catch
                 { }
         }
-        else if (txtItemUrl.Text.ToString().Trim() == "" && yiRequest.GetInt("dodItemType", 0) != 0)//不为本站栏目
+        else if (txtItemUrl.Text.Trim() == "" && yiRequest.GetInt("dodItemType", 0) != 0)//不为本站栏目
         {
             flag = false;
             Page.ClientScript.RegisterStartupScript(GetType(), "warning", "<script language='javascript'>alert('模块链接地址不能为空!');window.history.go(-1);</script>");
@@ -233,16 +233,16 @@ public partial class System_additem : SystemPage
     /// </summary>
     public void InsItem()
     {
-        string ItemName = txtItemName.Text.ToString().Trim();
-        int ItemOrder = int.Parse(txtOrder.Text.ToString().Trim());
-        int Display = int.Parse(rblDisplay.SelectedValue.ToString().Trim());
+        string ItemName = txtItemName.Text.Trim();
+        int ItemOrder = int.Parse(txtOrder.Text.Trim());
+        int Display = int.Parse(rblDisplay.SelectedValue.Trim());
         int OpenModel = 0;
         if (cbOpenModel.Checked)
         {
             OpenModel = 1;
         }
-        int ItemAttribute = int.Parse(rblItemAttribute.SelectedValue.ToString().Trim());
-        string ItemUrl = txtItemUrl.Text.ToString().Trim();
+        int ItemAttribute = int.Parse(rblItemAttribute.SelectedValue.Trim());
+        string ItemUrl = txtItemUrl.Text.Trim();
         int ItemType = yiRequest.GetInt("dodItemType", 0);
         int ItemDyn = yiRequest.GetInt("radUser", 0);
         int PreId = 0;
@@ -250,12 +250,12 @@ public partial class System_additem : SystemPage
         {
             PreId = yiRequest.GetInt("id", 0);
         }
-        string ItemFolder = txtItemFolder.Text.ToString().Trim();
-        string StaticPage = txtStaticPage.Text.ToString().Trim();
-        string SeoKeyword = txtSeoKeyword.Text.ToString().Trim();
-        string SeoDescription = txtSeoDescription.Text.ToString().Trim();
+        string ItemFolder = txtItemFolder.Text.Trim();
+        string StaticPage = txtStaticPage.Text.Trim();
+        string SeoKeyword = txtSeoKeyword.Text.Trim();
+        string SeoDescription = txtSeoDescription.Text.Trim();
         int ItemId = -1;
-        ItemId = int.Parse(bllitem.InsItem(ItemName, ItemOrder, Display, OpenModel, ItemAttribute, ItemUrl, ItemType, ItemFolder, StaticPage, SeoKeyword, SeoDescription, PreId, ItemDyn).ToString().Trim());
+        ItemId = int.Parse(bllitem.InsItem(ItemName, ItemOrder, Display, OpenModel, ItemAttribute, ItemUrl, ItemType, ItemFolder, StaticPage, SeoKeyword, SeoDescription, PreId, ItemDyn).Trim());
         if (ItemId > 0)
         {
             //添加后操作提示，并跳转到栏目管理页面
@@ -271,26 +271,26 @@ public partial class System_additem : SystemPage
     /// </summary>
     public void UpItem()
     {
-        string ItemName = txtItemName.Text.ToString().Trim();
-        int ItemOrder = int.Parse(txtOrder.Text.ToString().Trim());
-        int Display = int.Parse(rblDisplay.SelectedValue.ToString().Trim());
+        string ItemName = txtItemName.Text.Trim();
+        int ItemOrder = int.Parse(txtOrder.Text.Trim());
+        int Display = int.Parse(rblDisplay.SelectedValue.Trim());
         int OpenModel = 0;
         if (cbOpenModel.Checked)
         {
             OpenModel = 1;
         }
-        int ItemAttribute = int.Parse(rblItemAttribute.SelectedValue.ToString().Trim());
-        string ItemUrl = txtItemUrl.Text.ToString().Trim();
+        int ItemAttribute = int.Parse(rblItemAttribute.SelectedValue.Trim());
+        string ItemUrl = txtItemUrl.Text.Trim();
         int ItemType = yiRequest.GetInt("dodItemType", 0);
         int ItemDyn = yiRequest.GetInt("radUser", 0);
         int PreId = yiRequest.GetInt("preid", 0);
         int ItemId = yiRequest.GetInt("id", 0);
-        string ItemFolder = txtItemFolder.Text.ToString().Trim();
-        string StaticPage = txtStaticPage.Text.ToString().Trim();
-        string SeoKeyword = txtSeoKeyword.Text.ToString().Trim();
-        string SeoDescription = txtSeoDescription.Text.ToString().Trim();
+        string ItemFolder = txtItemFolder.Text.Trim();
+        string StaticPage = txtStaticPage.Text.Trim();
+        string SeoKeyword = txtSeoKeyword.Text.Trim();
+        string SeoDescription = txtSeoDescription.Text.Trim();
         int rsCount = -1;
-        rsCount = int.Parse(bllitem.UpItem(ItemId, ItemName, ItemOrder, Display, OpenModel, ItemAttribute, ItemUrl, ItemType, ItemFolder, StaticPage, SeoKeyword, SeoDescription, PreId, ItemDyn).ToString().Trim());
+        rsCount = int.Parse(bllitem.UpItem(ItemId, ItemName, ItemOrder, Display, OpenModel, ItemAttribute, ItemUrl, ItemType, ItemFolder, StaticPage, SeoKeyword, SeoDescription, PreId, ItemDyn).Trim());
         if (rsCount > 0)
         {
             //跳转到栏目管理界面

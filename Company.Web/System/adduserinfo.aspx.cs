@@ -83,7 +83,7 @@ public partial class System_adduserinfo : SystemPage
                 {
                     if (dt.Rows[i]["FieldName"].ToString().Trim() != "AddTime" && dt.Rows[i]["FieldName"].ToString().Trim() != "ClickNum")
                     {
-                        cmd.Parameters.AddWithValue("@" + dt.Rows[i]["FieldName"].ToString().Trim() + "", Request["txt" + dt.Rows[i]["FieldName"].ToString().Trim() + ""].ToString().Trim());
+                        cmd.Parameters.AddWithValue("@" + dt.Rows[i]["FieldName"].ToString().Trim() + "", Request["txt" + dt.Rows[i]["FieldName"].ToString().Trim() + ""].Trim());
                     }
                 }
                 try

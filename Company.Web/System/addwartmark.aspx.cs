@@ -99,7 +99,7 @@ public partial class System_addwartmark : SystemPage
                 string fName = uploadFiles[i].FileName.Substring(uploadFiles[i].FileName.LastIndexOf("\\") + 1);
                 if (fName != "" && IsImageFile(fName))
                 {
-                    string Fildname = RandomCreator.CreateRandomByDateTime().ToString() + i.ToString().Trim();
+                    string Fildname = RandomCreator.CreateRandomByDateTime() + i.ToString();
                     string Fildleixing = fName.Substring(fName.LastIndexOf("."));
                     string UpLoadFile1 = "UploadImg";
                     if (!Directory.Exists(Context.Server.MapPath("..\\") + "\\" + UpLoadFile1))

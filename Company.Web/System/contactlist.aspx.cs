@@ -35,7 +35,7 @@ public partial class System_contactlist : SystemPage
                 {
                     nlrow=nlcon.Item(j).SelectNodes("contact_id");
                     System.Xml.XmlElement xe1 = (System.Xml.XmlElement)nlrow.Item(0);
-                    if (xe1.InnerText == idlist[i].ToString().Trim())
+                    if (xe1.InnerText == idlist[i].Trim())
                     {
                         xmlrow.RemoveChild(xe1.ParentNode);
                     }

@@ -21,13 +21,13 @@ public partial class System_left : System.Web.UI.Page
     public bool CheckPower(string str)
     {
         bool CheckFlag = false;
-        int adminId = int.Parse(new SetCookie().selGetCookies(HttpContext.Current.Request.Cookies["htpAdminId"], "valAdminId").ToString().Trim());
+        int adminId = int.Parse(new SetCookie().selGetCookies(HttpContext.Current.Request.Cookies["htpAdminId"], "valAdminId").Trim());
         string cheString = new Admin().GetAdmin("AdminId=" + adminId + "").Rows[0]["AdminColumnpower"].ToString().Trim();
         string analyString = new Admin().GetAdmin("AdminId=" + adminId + "").Rows[0]["AdminIntropower"].ToString().Trim();
         string[] strArr = cheString.Split(',');
         foreach (string ss in strArr)
         {
-            if (ss.ToString().Trim() == str.ToString().Trim())
+            if (ss.Trim() == str.Trim())
             {
                 CheckFlag = true;
             }

@@ -32,15 +32,15 @@ public partial class System_messageinfo : SystemPage
         string insvalue = "@InfoTitle|@Info|@Peoper|@Type|@ReInfo";
 
 
-        string txtInfoTitle = Request["txtInfoTitle"].ToString().Trim();
-        string txtInfo = Request["txtInfo"].ToString().Trim();
-        string txtPeoper = Request["txtPeoper"].ToString().Trim();
+        string txtInfoTitle = Request["txtInfoTitle"].Trim();
+        string txtInfo = Request["txtInfo"].Trim();
+        string txtPeoper = Request["txtPeoper"].Trim();
         string txtType = "0";
         if (Request["txtType"] != null)
         {
-            txtType = Request["txtType"].ToString().Trim();
+            txtType = Request["txtType"].Trim();
         }
-        string txtReInfo = Request["txtReInfo"].ToString().Trim();
+        string txtReInfo = Request["txtReInfo"].Trim();
 
         string str = "" + txtInfoTitle + "\u001f" + txtInfo + "\u001f" + txtPeoper + "\u001f" + txtType + "\u001f" + txtReInfo + "";
 
@@ -56,13 +56,13 @@ public partial class System_messageinfo : SystemPage
             {
                 fildstr = fildstr + "|" + dt.Rows[i]["FieldName"].ToString().Trim() + "";
                 insvalue = insvalue + "|@" + dt.Rows[i]["FieldName"].ToString().Trim() + "";
-                str = str + "\u001f" + Request["txt" + dt.Rows[i]["FieldName"].ToString().Trim() + ""].ToString().Trim() + "";
+                str = str + "\u001f" + Request["txt" + dt.Rows[i]["FieldName"].ToString().Trim() + ""].Trim() + "";
             }
         }
 
 
         //修改表格信息
-        ret = new comm().ReInsUpTable("Message", "MessageId", Request["id"].ToString().Trim(), insvalue, fildstr, str);
+        ret = new comm().ReInsUpTable("Message", "MessageId", Request["id"].Trim(), insvalue, fildstr, str);
         //跳转
         if (ret > 0)
         {

@@ -21,7 +21,7 @@ public partial class System_messagelist : SystemPage
         if (Request["userid"] != null)
         {
 
-            Remark = " UserInfoId=" + int.Parse(Request["userid"].ToString().Trim()) + "";
+            Remark = " UserInfoId=" + int.Parse(Request["userid"].Trim()) + "";
         }
         BindModColumn();
     
@@ -85,7 +85,7 @@ public partial class System_messagelist : SystemPage
         string id = "0";
         if(Request["id"] != null)
         {
-            id = Request["id"].ToString().Trim();
+            id = Request["id"].Trim();
             
         }
 

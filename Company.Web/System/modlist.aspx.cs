@@ -21,12 +21,12 @@ public partial class System_modlist : SystemPage
 
         if (!Page.IsPostBack)
         {
-            Remark = "ItemBigId=" + int.Parse(Request["itembigid"].ToString().Trim()) + "";
+            Remark = "ItemBigId=" + int.Parse(Request["itembigid"].Trim()) + "";
             if (Request["key"] != null)
             {
                 int bigid;
                 int smallid;
-                string keyword=Request["key"].ToString().Trim();
+                string keyword=Request["key"].Trim();
                 if (Company.COMM.yiRequest.GetInt("bigid", 0) != 0)
                 {
                     bigid = Company.COMM.yiRequest.GetInt("bigid", 0);
@@ -40,8 +40,8 @@ public partial class System_modlist : SystemPage
                 txtKeyword.Text = keyword;
                 Remark = Remark + " and InfoTitle like '%" + keyword.Replace("'", "''") + "%'";
             }
-            int type = int.Parse(Request["type"].ToString().Trim());
-            int itemid = int.Parse(Request["itemid"].ToString().Trim()); 
+            int type = int.Parse(Request["type"].Trim());
+            int itemid = int.Parse(Request["itemid"].Trim()); 
             BindModColumn(type,itemid);
         }
     }
@@ -114,7 +114,7 @@ public partial class System_modlist : SystemPage
     }
     protected void Button1_Click(object sender, EventArgs e)
     {
-        int Type = int.Parse(Request["type"].ToString().Trim());
+        int Type = int.Parse(Request["type"].Trim());
 
         string TableName = "";
         string TableId = "";
@@ -149,7 +149,7 @@ public partial class System_modlist : SystemPage
         string Id = "0";
         if (Request["id"] != null)
         {
-            Id = Request["id"].ToString().Trim();             
+            Id = Request["id"].Trim();             
         }
 
         Response.Redirect("DelContent.aspx?id=" + Id + "&tablename=" + TableName + "&tableid=" + TableId + "");
@@ -159,12 +159,12 @@ public partial class System_modlist : SystemPage
 
         string smallid = Company.COMM.yiRequest.GetString2("drpitemthree");
         string bigid = Company.COMM.yiRequest.GetString2("drpitemtwo");
-        string keyword = txtKeyword.Text.ToString().Trim();
-        Response.Redirect("modlist.aspx?key=" + Server.UrlEncode(keyword) + "&itembigid=" + int.Parse(Request["itembigid"].ToString().Trim()) + "&bigid=" + bigid + "&smallid=" + smallid + "&type=" + int.Parse(Request["type"].ToString().Trim()) + "&itemid=" + int.Parse(Request["itemid"].ToString().Trim()) + "");
+        string keyword = txtKeyword.Text.Trim();
+        Response.Redirect("modlist.aspx?key=" + Server.UrlEncode(keyword) + "&itembigid=" + int.Parse(Request["itembigid"].Trim()) + "&bigid=" + bigid + "&smallid=" + smallid + "&type=" + int.Parse(Request["type"].Trim()) + "&itemid=" + int.Parse(Request["itemid"].Trim()) + "");
     }
     protected void btntrancfor_Click(object sender, EventArgs e)
     {
-        int Type = int.Parse(Request["type"].ToString().Trim());
+        int Type = int.Parse(Request["type"].Trim());
 
         string TableName = "";
         string TableId = "";
@@ -199,7 +199,7 @@ public partial class System_modlist : SystemPage
         string Id = "0";
         if (Request["id"] != null)
         {
-            Id = Request["id"].ToString().Trim();
+            Id = Request["id"].Trim();
         }
         int smallid =Company.COMM.yiRequest.GetInt("drpitemthree2",0);
         int bigid = Company.COMM.yiRequest.GetInt("drpitemtwo2", 0);

@@ -14,7 +14,7 @@ public partial class System_orderinfo : SystemPage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        stroderinfo = StrOrderInfo(int.Parse(Request["id"].ToString().Trim()));
+        stroderinfo = StrOrderInfo(int.Parse(Request["id"].Trim()));
     }
 
     //生成订单管理详细----------------------------
@@ -48,12 +48,12 @@ public partial class System_orderinfo : SystemPage
         {
             String shopnumber="";
             String productname="";
-            if(shopidarr[i].ToString().Trim()!="")
+            if(shopidarr[i].Trim()!="")
             {
                     try
                     {
-                        shopnumber = shopnumarr[i].ToString().Trim();
-                        productname = new InTable().GetMod(4, "ProductId=" + int.Parse(shopidarr[i].ToString().Trim()) + "", 0, 0).Rows[0]["InfoTitle"].ToString().Trim();
+                        shopnumber = shopnumarr[i].Trim();
+                        productname = new InTable().GetMod(4, "ProductId=" + int.Parse(shopidarr[i].Trim()) + "", 0, 0).Rows[0]["InfoTitle"].ToString().Trim();
                     }
                     catch
                     {

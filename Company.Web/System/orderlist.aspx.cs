@@ -66,12 +66,12 @@ public partial class System_orderlist : SystemPage
             for (int j = 0; j < arrshopidstr.Length; j++)
             {
                 string numshop = ""; string titleshop = "";
-                if (arrshopidstr[j].ToString().Trim() != "")
+                if (arrshopidstr[j].Trim() != "")
                 {
                     try
                     {
-                        numshop = arrshopnumstr[j].ToString().Trim();
-                        titleshop = new Company.BLL.InTable().GetMod(4, "ProductId=" + arrshopidstr[j].ToString().Trim(), 0, 0).Rows[0]["InfoTitle"].ToString().Trim();
+                        numshop = arrshopnumstr[j].Trim();
+                        titleshop = new Company.BLL.InTable().GetMod(4, "ProductId=" + arrshopidstr[j].Trim(), 0, 0).Rows[0]["InfoTitle"].ToString().Trim();
 
                     }
                     catch
@@ -110,7 +110,7 @@ public partial class System_orderlist : SystemPage
         string id = "0";
         if(Request["id"] != null)
         {
-            id = Request["id"].ToString().Trim();
+            id = Request["id"].Trim();
             
         }
 

@@ -14,7 +14,7 @@ public partial class System_resumeinfo : SystemPage
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        int id = int.Parse(Request["id"].ToString().Trim());
+        int id = int.Parse(Request["id"].Trim());
         strjoinjob = ReStrJoinJob(id);
 
         Company.COMM.sqlserve.RunSql("update Resume set ClickNum=1 where ResumeId=" + id + "");

@@ -20,7 +20,7 @@ public partial class System_resumelist : SystemPage
         Remark = "1=1";
         if (Request["userid"] != null)
         {
-            Remark = " UserInfoId="+int.Parse(Request["userid"].ToString().Trim())+"";
+            Remark = " UserInfoId="+int.Parse(Request["userid"].Trim())+"";
         }
         reitemmod = ReGetModByType();
         try
@@ -72,7 +72,7 @@ public partial class System_resumelist : SystemPage
         String strid = "0";
         if (Request["id"] != null)
         {
-            strid = Request["id"].ToString().Trim();
+            strid = Request["id"].Trim();
         }
         Response.Redirect("DelContent.aspx?id="+strid+"&tablename="+tablename+"&tableid="+tableid+ "");
     }

@@ -23,7 +23,7 @@ public partial class System_staticpage : SystemPage
                 return;
 
             }
-            pagestaticcomm.SingleAdd(int.Parse(Request["type"].ToString().Trim()));
+            pagestaticcomm.SingleAdd(int.Parse(Request["type"].Trim()));
             RegisterStartupScript("page", "window.location.href='staticpage.aspx';", "成功执行");
         }
 

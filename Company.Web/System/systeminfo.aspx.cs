@@ -110,7 +110,7 @@ public partial class System_systeminfo : SystemPage
     protected string MangerInfo()
     {
         string strinfo = "";
-        int AdminId = int.Parse(new SetCookie().selGetCookies(HttpContext.Current.Request.Cookies["htpAdminId"], "valAdminId").ToString().Trim());//管理员ＩＤ
+        int AdminId = int.Parse(new SetCookie().selGetCookies(HttpContext.Current.Request.Cookies["htpAdminId"], "valAdminId").Trim());//管理员ＩＤ
         string AminName = new Admin().GetAdmin("AdminId=" + AdminId + "").Rows[0]["AminName"].ToString().Trim();//管理员姓名
         string LoginNum = new Admin().GetAdmin("AdminId=" + AdminId + "").Rows[0]["LoginNum"].ToString().Trim();//登录次数
         string EndTime = new Admin().GetAdmin("AdminId=" + AdminId + "").Rows[0]["EndTime"].ToString().Trim();//最后登录时间

@@ -34,8 +34,8 @@ public partial class System_userInfo : SystemPage
         string Html = "";
 
         //密码留空时保留原密码
-        Filed = Request["txtUserPassword"].ToString().Trim() == "" ? "UserName" : "UserName,UserPassword";
-        Html = Request["txtUserPassword"].ToString().Trim() == "" ? "@UserName" : "@UserName,@UserPassword";
+        Filed = Request["txtUserPassword"].Trim() == "" ? "UserName" : "UserName,UserPassword";
+        Html = Request["txtUserPassword"].Trim() == "" ? "@UserName" : "@UserName,@UserPassword";
         for (int i = 0; i < dt.Rows.Count; i++)
         {
             if ((dt.Rows[i]["FieldName"].ToString().Trim() == "AddTime") || (dt.Rows[i]["FieldName"].ToString().Trim() == "ClickNum"))
@@ -47,9 +47,9 @@ public partial class System_userInfo : SystemPage
                 Html = Html + "," + "@" + dt.Rows[i]["FieldName"].ToString().Trim();
             }
         }
-        if (ReInsUpTable("UserInfo", "UserInfoId", Html, Filed, int.Parse(Request["userid"].ToString().Trim()),dt)>0)
+        if (ReInsUpTable("UserInfo", "UserInfoId", Html, Filed, int.Parse(Request["userid"].Trim()),dt)>0)
         {
-            RegisterStartupScript("page", "window.location.href='userInfo.aspx?userid=" + int.Parse(Request["userid"].ToString().Trim()) + "';", "成功执行");
+            RegisterStartupScript("page", "window.location.href='userInfo.aspx?userid=" + int.Parse(Request["userid"].Trim()) + "';", "成功执行");
         }
         else
         {
@@ -70,17 +70,17 @@ public partial class System_userInfo : SystemPage
                     for (int i = 0; i < TableField.Length; i++)
                     {
                         if (i == TableField.Length - 1)
-                            TableText += TableField[i].ToString().Trim() + "=" + TableHtml[i].ToString().Trim();
+                            TableText += TableField[i].Trim() + "=" + TableHtml[i].Trim();
                         else
-                            TableText += TableField[i].ToString().Trim() + "=" + TableHtml[i].ToString().Trim() + ",";
+                            TableText += TableField[i].Trim() + "=" + TableHtml[i].Trim() + ",";
                     }
                     string strSql = "update " + Table + " set " + TableText + " where " + TableId + "=" + id + "";
 
                     cn.Open();
                     SqlCommand myCmd = new SqlCommand(strSql, cn);
 
-                    myCmd.Parameters.AddWithValue("@UserName", Request["txtUserName"].ToString().Trim());
-                    myCmd.Parameters.AddWithValue("@UserPassword", Users.HashPassword(Request["txtUserPassword"].ToString().Trim()));
+                    myCmd.Parameters.AddWithValue("@UserName", Request["txtUserName"].Trim());
+                    myCmd.Parameters.AddWithValue("@UserPassword", Users.HashPassword(Request["txtUserPassword"].Trim()));
 
                     for (int j = 0; j < dt.Rows.Count; j++)
                     {
@@ -89,7 +89,7 @@ public partial class System_userInfo : SystemPage
                         }
                         else
                         {
-                            myCmd.Parameters.AddWithValue("@" + dt.Rows[j]["FieldName"].ToString().Trim() + "", Request["txt" + dt.Rows[j]["FieldName"].ToString().Trim() + ""].ToString().Trim());
+                            myCmd.Parameters.AddWithValue("@" + dt.Rows[j]["FieldName"].ToString().Trim() + "", Request["txt" + dt.Rows[j]["FieldName"].ToString().Trim() + ""].Trim());
                         }
                     }
                     myCmd.Parameters.Add("@" + TableId + "", SqlDbType.Int);

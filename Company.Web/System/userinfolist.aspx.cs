@@ -71,7 +71,7 @@ public partial class System_userinfolist : SystemPage
         string id = "0";
         if (Request["id"] != null)
         {
-            id = Request["id"].ToString().Trim();
+            id = Request["id"].Trim();
         }
         Response.Redirect("DelContent.aspx?id=" + id + "&tablename=" + TableName + "&tableid=" + TableId + "");
     }
