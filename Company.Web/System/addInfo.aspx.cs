@@ -146,8 +146,7 @@ public partial class System_addInfo : SystemPage
             }
             else
             {
-                string Image = files[i].FileName.Substring(files[i].FileName.LastIndexOf("\\") + 1);
-                if (Image != "")
+                if (filename != "")
                 {
                     bool IsPhotoGraph = false;//是否图片
                     if (files[i].ContentLength > int.Parse(dtwait.Rows[0]["ImgSiz"].ToString().Trim()))
@@ -159,7 +158,7 @@ public partial class System_addInfo : SystemPage
 
                     //生成上传文件的新名称
                     string filenewname = Company.COMM.RandomCreator.CreateRandomByDateTime() + i.ToString();
-                    string NoNameType = Path.GetExtension(Image);
+                    string NoNameType = Path.GetExtension(filename);
                     string[] filetype = dtwait.Rows[0]["ImgFormat"].ToString().Trim().Split(new char[] { ',' });
 
                     for (int j = 0; j < filetype.Length; j++)

@@ -20,15 +20,11 @@ public partial class System_addadmin : SystemPage
     {
         if (yiRequest.GetInt("id", 0) != 0)
         {
-            #region
             UpAdmin();
-            #endregion
         }
         else
         {
-            #region
             InsAdmin();
-            #endregion
         }
     }
     /// <summary>

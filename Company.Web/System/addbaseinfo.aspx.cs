@@ -23,16 +23,14 @@ public partial class System_addbaseinfo : SystemPage
             return;
         }
 
-        string BaseLogo = "";
         DataTable dt = new BaseInfo().GetBaseInfo();
         // The stored logo is kept unless a new file is posted.
-        BaseLogo = dt.Rows[0]["BaseLogo"].ToString().Trim();
+        string BaseLogo = dt.Rows[0]["BaseLogo"].ToString().Trim();
         if (fuBaseLogo.HasFile)
         {
             BaseLogo = Uploadimg.FillUploadimg(fuBaseLogo, "UploadImg");
         }
         string BaseName = txtBaseName.Text.Trim();
-        string BaseLogo2 = BaseLogo;
         string SeoKeyword = dt.Rows[0]["SeoKeyword"].ToString().Trim();
         string SeoDescription = dt.Rows[0]["SeoDescription"].ToString().Trim();
         string Author = dt.Rows[0]["Author"].ToString().Trim();
@@ -43,7 +41,7 @@ public partial class System_addbaseinfo : SystemPage
         int Flag = -1;
 
         BaseInfo bllbaseinfo = new BaseInfo();
-        Flag = int.Parse(bllbaseinfo.upBaseInfo(BaseName, BaseLogo2, SeoKeyword, SeoDescription, Author, Copyright, StatisticsCode).Trim());
+        Flag = int.Parse(bllbaseinfo.upBaseInfo(BaseName, BaseLogo, SeoKeyword, SeoDescription, Author, Copyright, StatisticsCode).Trim());
 
         if (Flag > 0)
         {

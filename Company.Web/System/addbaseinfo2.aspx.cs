@@ -23,15 +23,13 @@ public partial class System_addbaseinfo2 : SystemPage
             RegisterStartupScript("page", "location.href=location.href;", "对不起，你没有修改操作权限!");
             return;
         }
-        String logo = "";
         DataTable dt = new BaseInfo().GetBaseInfo();
-        logo = dt.Rows[0]["BaseLogo"].ToString().Trim();
+        String logo = dt.Rows[0]["BaseLogo"].ToString().Trim();
         if (fuBaseLogo.HasFile)//验证上传文件是否为Null(上传文件默认为Null)
         {
             logo = Uploadimg.FillUploadimg(fuBaseLogo, "UploadImg");
         }
         String basename = dt.Rows[0]["BaseName"].ToString().Trim();
-        String baselogo = logo;
         String metatagkeyword = Request["txtSeoKeyword"].Trim();
         String metatagdescription = Request["txtSeoDescription"].Trim();
         String metatagauthor = Request["txtAuthor"].Trim();
@@ -40,7 +38,7 @@ public partial class System_addbaseinfo2 : SystemPage
 
         int iExecute = -1;
         BaseInfo bll = new BaseInfo();
-        iExecute = int.Parse(bll.upBaseInfo(basename, baselogo, metatagkeyword, metatagdescription, metatagauthor, metatagcopyright, codising).Trim());
+        iExecute = int.Parse(bll.upBaseInfo(basename, logo, metatagkeyword, metatagdescription, metatagauthor, metatagcopyright, codising).Trim());
         if (iExecute > 0)
         {
             RegisterStartupScript("page", "window.location.href='addbaseinfo2.aspx';", "成功执行");

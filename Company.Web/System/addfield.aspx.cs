@@ -22,23 +22,17 @@ public partial class System_addfield : Company.COMM.SystemPage
                 if (yiRequest.GetInt("type", 0) == 1 || yiRequest.GetInt("type", 0) == 2)
                 {
                     rblPostion.Items.Clear();
-                    ListItem li1 = new ListItem("标题下方", "1");
-                    rblPostion.Items.Add(li1);
-                    ListItem li2 = new ListItem("底部位置", "2");
-                    rblPostion.Items.Add(li2);
-                    ListItem li3 = new ListItem("不显示", "3");
-                    rblPostion.Items.Add(li3);
+                    rblPostion.Items.Add(new ListItem("标题下方", "1"));
+                    rblPostion.Items.Add(new ListItem("底部位置", "2"));
+                    rblPostion.Items.Add(new ListItem("不显示", "3"));
                     rblPostion.Items[0].Selected = true;
                 }
                 else
                 {
                     rblPostion.Items.Clear();
-                    ListItem li1 = new ListItem("列表位置", "1");
-                    rblPostion.Items.Add(li1);
-                    ListItem li2 = new ListItem("底部位置", "2");
-                    rblPostion.Items.Add(li2);
-                    ListItem li3 = new ListItem("不显示", "3");
-                    rblPostion.Items.Add(li3);
+                    rblPostion.Items.Add(new ListItem("列表位置", "1"));
+                    rblPostion.Items.Add(new ListItem("底部位置", "2"));
+                    rblPostion.Items.Add(new ListItem("不显示", "3"));
                     rblPostion.Items[0].Selected = true;
                     
                 }

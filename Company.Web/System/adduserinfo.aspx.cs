@@ -34,10 +34,8 @@ public partial class System_adduserinfo : SystemPage
         }
         DataTable dt = bllfield.GetFieldByType(9);
 
-        string strinfocolumn = "";
-        string str_item = "";
-        strinfocolumn = "UserName,UserPassword";
-        str_item = "@UserName,@UserPassword";
+        string strinfocolumn = "UserName,UserPassword";
+        string str_item = "@UserName,@UserPassword";
         for (int k = 0; k < dt.Rows.Count; k++)
         {
             if (dt.Rows[k]["FieldName"].ToString().Trim() != "AddTime" && dt.Rows[k]["FieldName"].ToString().Trim() != "ClickNum")

@@ -22,7 +22,7 @@ public partial class System_addwartmark : SystemPage
         LoadPosition(location);
     }
 
-    #region 送局生成
+    #region 布局生成
     /// <summary>
     /// Draws a 3x3 radio grid with values 1 to 9 in reading order: 1 is top left, 5 the centre and
     /// 9 bottom right. A selectid outside 1 to 9 leaves no cell checked.

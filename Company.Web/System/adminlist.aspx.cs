@@ -64,8 +64,7 @@ public partial class System_adminlist : SystemPage
     {
         string tablename = "Admin";
         string tableid = "AdminId";        
-        string id;
-        id = "0";
+        string id = "0";
         if (yiRequest.GetString2("id") != null)
         {
             id = yiRequest.GetString2("id");

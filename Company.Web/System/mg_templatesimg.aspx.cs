@@ -55,8 +55,7 @@ public partial class System_mg_templatesimg : SystemPage
     {
         string path = Company.COMM.yiRequest.GetString2("path");
         string filename = Company.COMM.yiRequest.GetString2("filename");
-        string FileActualPath = "../templates/" + path + "/" + filename;
-        return FileActualPath;
+        return "../templates/" + path + "/" + filename;
     }
 
     protected void btedit_Click(object sender, EventArgs e)

@@ -11,7 +11,6 @@ using Company.BLL;
 
 public partial class System_modlist : SystemPage
 {
-    #region
     public string reitemmod;
     public string Remark;
     InTable bllintable = new InTable();
@@ -206,5 +205,4 @@ public partial class System_modlist : SystemPage
        
         Response.Redirect("UpContent.aspx?id=" + Id + "&tablename=" + TableName + "&tableid=" + TableId + "&smallid=" + smallid + "&bigid=" + bigid + "");
     }
-    #endregion
 }

@@ -91,8 +91,7 @@ public partial class System_systeminfo : SystemPage
     }
     private DateTime StrToDateTime(string str)
     {
-        string datestr;
-        datestr = str.Substring(0, 4) + "-" + str.Substring(4, 2) + "-" + str.Substring(6, 2);
+        string datestr = str.Substring(0, 4) + "-" + str.Substring(4, 2) + "-" + str.Substring(6, 2);
         if (str.Length == 8)
         {
             datestr = datestr + " 00:00:00";

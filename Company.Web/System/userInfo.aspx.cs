@@ -59,8 +59,7 @@ public partial class System_userInfo : SystemPage
          public int ReInsUpTable(string Table, string TableId, string ATableInfo, string TableInfo, int id, DataTable dt)
         {
             int r = -1;
-            SqlConnection cn;
-            using (cn = new SqlConnection(Company.DAL.SqlHelper.connStr()))
+            using (SqlConnection cn = new SqlConnection(Company.DAL.SqlHelper.connStr()))
             {
                 try
                 {
