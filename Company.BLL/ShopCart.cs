@@ -19,9 +19,9 @@ namespace Company.BLL
         /// 移除商品
         /// </summary>
         [AjaxPro.AjaxMethodAttribute]
-        public string DelShopCart(string Ramrk)
+        public string DelShopCart(string Remark)
         {
-            return new Company.DAL.ShopCart().DelShopCart(Ramrk).ToString();
+            return new Company.DAL.ShopCart().DelShopCart(Remark).ToString();
         }
         /// <summary>
         /// 加入购物车

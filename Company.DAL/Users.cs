@@ -47,9 +47,9 @@ namespace Company.DAL
             return SqlHelper.Execute("update ShopCart set TotalNum=@Num where ShopCartId=@id", "@Num", Num, "@id", ShopCartId);
         }
 
-        public int DelShopCart(string Ramrk)
+        public int DelShopCart(string Remark)
         {
-            return SqlHelper.Execute("delete from ShopCart where " + Ramrk);
+            return SqlHelper.Execute("delete from ShopCart where " + Remark);
         }
 
         public int InsShopCart(string UserID, int ShopID, int TotalNum)

@@ -60,7 +60,7 @@ public partial class System_addInfo : SystemPage
             return;
         }
 
-        bool wrong = true;
+        bool valid = true;
         int type = Company.COMM.yiRequest.GetInt("type", 0);
         DataTable dt = bllfield.GetFieldByType(type);//根据栏目类型取得栏目中所有的字段
 
@@ -105,9 +105,9 @@ public partial class System_addInfo : SystemPage
         Company.Templates.comm mycomm = new Company.Templates.comm();
 
         //得到水印设置
-        DataTable dtwait = mycomm.GetWartMark();
+        DataTable dtwartmark = mycomm.GetWartMark();
 
-        string[] WatemarkIsAdd = dtwait.Rows[0]["WatemarkIsAdd"].ToString().Trim().Split(new char[] { ',' });
+        string[] WatemarkIsAdd = dtwartmark.Rows[0]["WatemarkIsAdd"].ToString().Trim().Split(new char[] { ',' });
 
         bool IsAddI = false;//是否添加图片水印
         bool IsAddT = false;//是否添加文字水印
@@ -127,7 +127,7 @@ public partial class System_addInfo : SystemPage
 
         //进行缩略图判断
         bool IsAbbreviative = false;
-        if (dtwait.Rows[0]["IsAbbreviative"].ToString().Trim() == "1")
+        if (dtwartmark.Rows[0]["IsAbbreviative"].ToString().Trim() == "1")
         {
             IsAbbreviative = true;
         }
@@ -149,17 +149,17 @@ public partial class System_addInfo : SystemPage
                 if (filename != "")
                 {
                     bool IsPhotoGraph = false;//是否图片
-                    if (files[i].ContentLength > int.Parse(dtwait.Rows[0]["ImgSiz"].ToString().Trim()))
+                    if (files[i].ContentLength > int.Parse(dtwartmark.Rows[0]["ImgSiz"].ToString().Trim()))
                     {
                         Page.ClientScript.RegisterStartupScript(GetType(), "warning", "<script language='javascript'>alert('上传文件大小超过限制!');window.history.go(-1);</script>");
-                        wrong = false;
+                        valid = false;
                         break;
                     }
 
                     //生成上传文件的新名称
                     string filenewname = Company.COMM.RandomCreator.CreateRandomByDateTime() + i.ToString();
                     string NoNameType = Path.GetExtension(filename);
-                    string[] filetype = dtwait.Rows[0]["ImgFormat"].ToString().Trim().Split(new char[] { ',' });
+                    string[] filetype = dtwartmark.Rows[0]["ImgFormat"].ToString().Trim().Split(new char[] { ',' });
 
                     for (int j = 0; j < filetype.Length; j++)
                     {
@@ -182,7 +182,7 @@ public partial class System_addInfo : SystemPage
                     if (IsPhotoGraph == false)
                     {
                         Page.ClientScript.RegisterStartupScript(GetType(), "warning", "<script language='javascript'>alert('上传文件格式超出限制范围!');window.history.go(-1);</script>");
-                        wrong = false;
+                        valid = false;
                         break;
                     }
 
@@ -211,19 +211,19 @@ public partial class System_addInfo : SystemPage
                         }
                     }
 
-                    string m_strSource = System.Web.HttpContext.Current.Server.MapPath("../") + "BreviaryImg/" + filenewname + "zenvavan.jpg";
+                    string m_strDest = System.Web.HttpContext.Current.Server.MapPath("../") + "BreviaryImg/" + filenewname + "zenvavan.jpg";
 
-                    string m_strDest = System.Web.HttpContext.Current.Server.MapPath("../") + "UploadImg/" + filenewname + NoNameType + "";
+                    string m_strSource = System.Web.HttpContext.Current.Server.MapPath("../") + "UploadImg/" + filenewname + NoNameType + "";
                     if (IsAddI || IsAddT)
                     {
-                        m_strDest = System.Web.HttpContext.Current.Server.MapPath("../") + "UploadImg/" + filenewname + "zenvavan.jpg";
+                        m_strSource = System.Web.HttpContext.Current.Server.MapPath("../") + "UploadImg/" + filenewname + "zenvavan.jpg";
                     }
 
                     if (IsAbbreviative)//添加生成缩略图
                     {
                         if (IsPhotoGraph)
                         {
-                            Company.COMM.handimg.MakeThumbnail(m_strDest, m_strSource, int.Parse(dtwait.Rows[0]["AbbreviativeWidth"].ToString().Trim()), int.Parse(dtwait.Rows[0]["AbbreviativeHeight"].ToString().Trim()));
+                            Company.COMM.handimg.MakeThumbnail(m_strSource, m_strDest, int.Parse(dtwartmark.Rows[0]["AbbreviativeWidth"].ToString().Trim()), int.Parse(dtwartmark.Rows[0]["AbbreviativeHeight"].ToString().Trim()));
                         }
                     }
 
@@ -239,7 +239,7 @@ public partial class System_addInfo : SystemPage
             }
         }
 
-        if (wrong)
+        if (valid)
         {
             //获得上传文件的名称
             if (Company.COMM.yiRequest.GetString2("Link") != "")
@@ -257,18 +257,18 @@ public partial class System_addInfo : SystemPage
                     }
                 }
             }
-            string ATableInfo = "";
             string TableInfo = "";
+            string ATableInfo = "";
             //判断是否与价格相关
             if (Company.COMM.handlexml.ReadXMLPara("PageStation.Config", "page", "unlockbuy").Trim() == "1" && Company.COMM.yiRequest.GetInt("type", 0) == 4)
             {
-                ATableInfo = "ItemBigId,ItemId,InfoTitle,Info,BigTypeId,SmallTypeId,SeoKeyword,SeoDescription,UploadInfo,ClickNum,UploadInfoName,ProductMoney,StaticPage,AddAdmin,Recomm";
-                TableInfo = "@ItemBigId,@ItemId,@InfoTitle,@Info,@BigTypeId,@SmallTypeId,@SeoKeyword,@SeoDescription,@UploadInfo,@ClickNum,@UploadInfoName,@ProductMoney,@StaticPage,@AddAdmin,@Recomm";
+                TableInfo = "ItemBigId,ItemId,InfoTitle,Info,BigTypeId,SmallTypeId,SeoKeyword,SeoDescription,UploadInfo,ClickNum,UploadInfoName,ProductMoney,StaticPage,AddAdmin,Recomm";
+                ATableInfo = "@ItemBigId,@ItemId,@InfoTitle,@Info,@BigTypeId,@SmallTypeId,@SeoKeyword,@SeoDescription,@UploadInfo,@ClickNum,@UploadInfoName,@ProductMoney,@StaticPage,@AddAdmin,@Recomm";
             }
             else
             {
-                ATableInfo = "ItemBigId,ItemId,InfoTitle,Info,BigTypeId,SmallTypeId,SeoKeyword,SeoDescription,UploadInfo,ClickNum,UploadInfoName,StaticPage,AddAdmin,Recomm";
-                TableInfo = "@ItemBigId,@ItemId,@InfoTitle,@Info,@BigTypeId,@SmallTypeId,@SeoKeyword,@SeoDescription,@UploadInfo,@ClickNum,@UploadInfoName,@StaticPage,@AddAdmin,@Recomm";
+                TableInfo = "ItemBigId,ItemId,InfoTitle,Info,BigTypeId,SmallTypeId,SeoKeyword,SeoDescription,UploadInfo,ClickNum,UploadInfoName,StaticPage,AddAdmin,Recomm";
+                ATableInfo = "@ItemBigId,@ItemId,@InfoTitle,@Info,@BigTypeId,@SmallTypeId,@SeoKeyword,@SeoDescription,@UploadInfo,@ClickNum,@UploadInfoName,@StaticPage,@AddAdmin,@Recomm";
             }
 
 
@@ -279,8 +279,8 @@ public partial class System_addInfo : SystemPage
                 }
                 else
                 {
-                    ATableInfo += "," + dt.Rows[i]["FieldName"].ToString().Trim();
-                    TableInfo += ",@" + dt.Rows[i]["FieldName"].ToString().Trim();
+                    TableInfo += "," + dt.Rows[i]["FieldName"].ToString().Trim();
+                    ATableInfo += ",@" + dt.Rows[i]["FieldName"].ToString().Trim();
                 }
             }
 
@@ -298,12 +298,12 @@ public partial class System_addInfo : SystemPage
 
                     if (DtInTb.Rows.Count == 0)
                     {
-                        i_id = ReIntInsTable(Table, ATableInfo, TableInfo, UploadInfo, dt, UploadInfoName);
+                        i_id = ReIntInsTable(Table, TableInfo, ATableInfo, UploadInfo, dt, UploadInfoName);
                     }
                     else
                     {
                         int m_ID = int.Parse(new Company.BLL.InTable().GetMod(1, "ItemId=" + Company.COMM.yiRequest.GetInt("itemid", 0), 0, 0).Rows[0]["IntroduceId"].ToString().Trim());
-                        i_id = ReInsUpTable(Table, TableId, TableInfo, ATableInfo, UploadInfo, m_ID, dt, UploadInfoName);
+                        i_id = ReInsUpTable(Table, TableId, ATableInfo, TableInfo, UploadInfo, m_ID, dt, UploadInfoName);
                     }
                 }
             }
@@ -311,11 +311,11 @@ public partial class System_addInfo : SystemPage
             {
                 if (Request["id"] != null)
                 {
-                    i_id = ReInsUpTable(Table, TableId, TableInfo, ATableInfo, UploadInfo, Company.COMM.yiRequest.GetInt("id", 0), dt, UploadInfoName);
+                    i_id = ReInsUpTable(Table, TableId, ATableInfo, TableInfo, UploadInfo, Company.COMM.yiRequest.GetInt("id", 0), dt, UploadInfoName);
                 }
                 else
                 {
-                    i_id = ReIntInsTable(Table, ATableInfo, TableInfo, UploadInfo, dt, UploadInfoName);
+                    i_id = ReIntInsTable(Table, TableInfo, ATableInfo, UploadInfo, dt, UploadInfoName);
                 }
             }
 
@@ -340,7 +340,7 @@ public partial class System_addInfo : SystemPage
         }
     }
 
-    public int ReInsUpTable(string Table, string TableId, string ATableInfo, string TableInfo, string ProductImage, int id, DataTable dt, string UploadInfoName)
+    public int ReInsUpTable(string Table, string TableId, string ATableInfo, string TableInfo, string UploadInfo, int id, DataTable dt, string UploadInfoName)
     {
         int ReInt = -1;
         using (SqlConnection conn = new SqlConnection(Company.DAL.SqlHelper.connStr()))
@@ -364,14 +364,14 @@ public partial class System_addInfo : SystemPage
                 }
 
                 //判断要添加的栏目ID                
-                int ntype = Company.COMM.yiRequest.GetInt("itemid", 0);
+                int nitemid = Company.COMM.yiRequest.GetInt("itemid", 0);
                 if (Company.COMM.yiRequest.GetInt("drpitemtwo", 0) > 0)
                 {
-                    ntype = Company.COMM.yiRequest.GetInt("drpitemtwo", 0);
+                    nitemid = Company.COMM.yiRequest.GetInt("drpitemtwo", 0);
                 }
                 if (Company.COMM.yiRequest.GetInt("drpitemthree", 0) > 0)
                 {
-                    ntype = Company.COMM.yiRequest.GetInt("drpitemthree", 0);
+                    nitemid = Company.COMM.yiRequest.GetInt("drpitemthree", 0);
                 }
 
                 string strSql = "update " + Table + " set " + TbInfo + " where " + TableId + "=" + id + "";
@@ -380,14 +380,14 @@ public partial class System_addInfo : SystemPage
                     SqlCommand comm = new SqlCommand(strSql, conn);
 
                     comm.Parameters.AddWithValue("@ItemBigId", Company.COMM.yiRequest.GetInt("itembigid", 0));
-                    comm.Parameters.AddWithValue("@ItemId", ntype.ToString());
+                    comm.Parameters.AddWithValue("@ItemId", nitemid.ToString());
                     comm.Parameters.AddWithValue("@InfoTitle", this.txtInfoTitle.Text.Trim());
                     comm.Parameters.AddWithValue("@Info", this.Request["FCKeditor1"].Trim());
                     comm.Parameters.AddWithValue("@BigTypeId", Company.COMM.yiRequest.GetString2("drpitemtwo"));
                     comm.Parameters.AddWithValue("@SmallTypeId", Company.COMM.yiRequest.GetString2("drpitemthree"));
                     comm.Parameters.AddWithValue("@SeoKeyword", Company.COMM.yiRequest.GetString2("txtSeoKeyword"));
                     comm.Parameters.AddWithValue("@SeoDescription", Company.COMM.yiRequest.GetString2("txtSeoDescription"));
-                    comm.Parameters.AddWithValue("@UploadInfo", ProductImage);
+                    comm.Parameters.AddWithValue("@UploadInfo", UploadInfo);
 
 
                     comm.Parameters.AddWithValue("@ClickNum", Company.COMM.yiRequest.GetString2("txtClickNum"));
@@ -461,7 +461,7 @@ public partial class System_addInfo : SystemPage
     }
 
     //return 返回新插入行的ID值
-    public int ReIntInsTable(string Table, string TableInfo, string ATableInfo, string ProductImage, DataTable dt, string UploadInfoName)
+    public int ReIntInsTable(string Table, string TableInfo, string ATableInfo, string UploadInfo, DataTable dt, string UploadInfoName)
     {
         int ReInt = -1;
         using (SqlConnection conn = new SqlConnection(Company.DAL.SqlHelper.connStr()))
@@ -469,14 +469,14 @@ public partial class System_addInfo : SystemPage
             try
             {
                 //判断要添加的栏目ID                
-                int ntype = Company.COMM.yiRequest.GetInt("itemid", 0);
+                int nitemid = Company.COMM.yiRequest.GetInt("itemid", 0);
                 if (Company.COMM.yiRequest.GetInt("drpitemtwo", 0) > 0)
                 {
-                    ntype = Company.COMM.yiRequest.GetInt("drpitemtwo", 0);
+                    nitemid = Company.COMM.yiRequest.GetInt("drpitemtwo", 0);
                 }
                 if (Company.COMM.yiRequest.GetInt("drpitemthree", 0) > 0)
                 {
-                    ntype = Company.COMM.yiRequest.GetInt("drpitemthree", 0);
+                    nitemid = Company.COMM.yiRequest.GetInt("drpitemthree", 0);
                 }
 
                 string strSql = "insert into " + Table + " (" + TableInfo + ") VALUES (" + ATableInfo + ")";
@@ -485,14 +485,14 @@ public partial class System_addInfo : SystemPage
                     SqlCommand comm = new SqlCommand(strSql, conn);
 
                     comm.Parameters.AddWithValue("@ItemBigId", Company.COMM.yiRequest.GetInt("itembigid", 0));
-                    comm.Parameters.AddWithValue("@ItemId", ntype.ToString());
+                    comm.Parameters.AddWithValue("@ItemId", nitemid.ToString());
                     comm.Parameters.AddWithValue("@InfoTitle", this.txtInfoTitle.Text.Trim());
                     comm.Parameters.AddWithValue("@Info", this.Request["FCKeditor1"].Trim());
                     comm.Parameters.AddWithValue("@BigTypeId", Company.COMM.yiRequest.GetString2("drpitemtwo"));
                     comm.Parameters.AddWithValue("@SmallTypeId", Company.COMM.yiRequest.GetString2("drpitemthree"));
                     comm.Parameters.AddWithValue("@SeoKeyword", Company.COMM.yiRequest.GetString2("txtSeoKeyword"));
                     comm.Parameters.AddWithValue("@SeoDescription", Company.COMM.yiRequest.GetString2("txtSeoDescription"));
-                    comm.Parameters.AddWithValue("@UploadInfo", ProductImage);
+                    comm.Parameters.AddWithValue("@UploadInfo", UploadInfo);
 
                     comm.Parameters.AddWithValue("@ClickNum", Company.COMM.yiRequest.GetString2("txtClickNum"));
                     comm.Parameters.AddWithValue("@UploadInfoName", UploadInfoName);

@@ -34,11 +34,11 @@ public partial class System_addbaseinfo2 : SystemPage
         String metatagdescription = Request["txtSeoDescription"].Trim();
         String metatagauthor = Request["txtAuthor"].Trim();
         String metatagcopyright = Request["txtSeocopyright"].Trim();
-        String codising = dt.Rows[0]["StatisticsCode"].ToString().Trim();
+        String statisticscode = dt.Rows[0]["StatisticsCode"].ToString().Trim();
 
         int iExecute = -1;
         BaseInfo bll = new BaseInfo();
-        iExecute = int.Parse(bll.upBaseInfo(basename, logo, metatagkeyword, metatagdescription, metatagauthor, metatagcopyright, codising).Trim());
+        iExecute = int.Parse(bll.upBaseInfo(basename, logo, metatagkeyword, metatagdescription, metatagauthor, metatagcopyright, statisticscode).Trim());
         if (iExecute > 0)
         {
             RegisterStartupScript("page", "window.location.href='addbaseinfo2.aspx';", "成功执行");

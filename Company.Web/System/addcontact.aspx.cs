@@ -48,49 +48,49 @@ public partial class System_addcontact : SystemPage
     {
         //读取联系人配置文件,获取当前联系人最大ID
         string readpath = HttpContext.Current.Server.MapPath("../Xml/contact.config");
-        XmlDocument xmlnews = new XmlDocument();
-        xmlnews.Load(readpath);
-        XmlNode xmlrow = xmlnews.SelectSingleNode("companycontact");
-        XmlElement xe_contact = xmlnews.CreateElement("contact");
-        string confavorid;
+        XmlDocument xmlcontact = new XmlDocument();
+        xmlcontact.Load(readpath);
+        XmlNode xmlrow = xmlcontact.SelectSingleNode("companycontact");
+        XmlElement xe_contact = xmlcontact.CreateElement("contact");
+        string newcontactid;
         if (xmlrow.HasChildNodes)
         {
-            confavorid = Convert.ToString(Convert.ToInt32(xmlrow.LastChild.FirstChild.InnerText) + 1);
+            newcontactid = Convert.ToString(Convert.ToInt32(xmlrow.LastChild.FirstChild.InnerText) + 1);
         }
         else
         {
-            confavorid = "1";
+            newcontactid = "1";
         }
-        XmlElement xe_contact_id = xmlnews.CreateElement("contact_id");
-        xe_contact_id.InnerText = confavorid;
+        XmlElement xe_contact_id = xmlcontact.CreateElement("contact_id");
+        xe_contact_id.InnerText = newcontactid;
         xe_contact.AppendChild(xe_contact_id);
-        XmlElement xe_contact_title = xmlnews.CreateElement("contact_title");
+        XmlElement xe_contact_title = xmlcontact.CreateElement("contact_title");
         xe_contact_title.InnerText = Request["txtcontacttitle"].Trim();
         xe_contact.AppendChild(xe_contact_title);
-        XmlElement xe_contact_order = xmlnews.CreateElement("contact_order");
+        XmlElement xe_contact_order = xmlcontact.CreateElement("contact_order");
         xe_contact_order.InnerText = Request["txtcontactorder"].Trim();
         xe_contact.AppendChild(xe_contact_order);
-        XmlElement xe_contact_qq = xmlnews.CreateElement("contact_qq");
+        XmlElement xe_contact_qq = xmlcontact.CreateElement("contact_qq");
         xe_contact_qq.InnerText = Request["txtcontactqq"].Trim();
         xe_contact.AppendChild(xe_contact_qq);
-        XmlElement xe_contact_alww = xmlnews.CreateElement("contact_alww");
+        XmlElement xe_contact_alww = xmlcontact.CreateElement("contact_alww");
         xe_contact_alww.InnerText = Request["txtcontactalww"].Trim();
         xe_contact.AppendChild(xe_contact_alww);
-        XmlElement xe_contact_msn = xmlnews.CreateElement("contact_msn");
+        XmlElement xe_contact_msn = xmlcontact.CreateElement("contact_msn");
         xe_contact_msn.InnerText = Request["txtcontactmsn"].Trim();
         xe_contact.AppendChild(xe_contact_msn);
-        XmlElement xe_contact_time = xmlnews.CreateElement("contact_time");
+        XmlElement xe_contact_time = xmlcontact.CreateElement("contact_time");
         xe_contact_time.InnerText = DateTime.Now.ToString().Trim();
         xe_contact.AppendChild(xe_contact_time);
         xmlrow.AppendChild(xe_contact);
-        xmlnews.Save(readpath);
+        xmlcontact.Save(readpath);
     }
     private void UpContact(int contactid)
     {
         string readpath = HttpContext.Current.Server.MapPath("../Xml/contact.config");
-        XmlDocument xmlnews = new XmlDocument();
-        xmlnews.Load(readpath);
-        XmlNode xmlrow = xmlnews.SelectSingleNode("companycontact");
+        XmlDocument xmlcontact = new XmlDocument();
+        xmlcontact.Load(readpath);
+        XmlNode xmlrow = xmlcontact.SelectSingleNode("companycontact");
         XmlNodeList nlrow;
         XmlNodeList nlcon = xmlrow.ChildNodes;
 
@@ -108,6 +108,6 @@ public partial class System_addcontact : SystemPage
             }
 
         }
-        xmlnews.Save(readpath);
+        xmlcontact.Save(readpath);
     }
 }

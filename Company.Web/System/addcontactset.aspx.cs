@@ -21,32 +21,32 @@ public partial class System_addcontactset : SystemPage
         }
         try
         {
-            string newpinlumu = HttpContext.Current.Server.MapPath("../Xml/contactset.config");
+            string readpath = HttpContext.Current.Server.MapPath("../Xml/contactset.config");
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.Load(newpinlumu);
-            XmlNode businessfollow = xmlDoc.SelectSingleNode("companycontactset");
-            XmlNodeList businessfollowlist = businessfollow.ChildNodes;
+            xmlDoc.Load(readpath);
+            XmlNode xmlrow = xmlDoc.SelectSingleNode("companycontactset");
+            XmlNodeList nlcon = xmlrow.ChildNodes;
 
-            for (int i = 0; i < businessfollowlist.Count; i++)
+            for (int i = 0; i < nlcon.Count; i++)
             {
-                XmlNodeList node1 = businessfollowlist.Item(i).SelectNodes("contactsetid");
-                XmlElement xmll = (XmlElement)node1.Item(0);
+                XmlNodeList nlrow = nlcon.Item(i).SelectNodes("contactsetid");
+                XmlElement xe1 = (XmlElement)nlrow.Item(0);
 
-                if (xmll.InnerText == "1")
+                if (xe1.InnerText == "1")
                 {
-                    xmll.ParentNode.ChildNodes.Item(1).InnerText = Request["radcontactsettype"].Trim();
-                    xmll.ParentNode.ChildNodes.Item(2).InnerText = Request["txtrightdistance"].Trim();
-                    xmll.ParentNode.ChildNodes.Item(3).InnerText = Request["txttopdistance"].Trim();
-                    xmll.ParentNode.ChildNodes.Item(4).InnerText = Request["rdqq"].Trim();
-                    xmll.ParentNode.ChildNodes.Item(5).InnerText = Request["rdalww"].Trim();
-                    xmll.ParentNode.ChildNodes.Item(6).InnerText = Request["rdmsn"].Trim();
-                    xmll.ParentNode.ChildNodes.Item(7).InnerText = Request["txtcontactsetintro"].Trim();
+                    xe1.ParentNode.ChildNodes.Item(1).InnerText = Request["radcontactsettype"].Trim();
+                    xe1.ParentNode.ChildNodes.Item(2).InnerText = Request["txtrightdistance"].Trim();
+                    xe1.ParentNode.ChildNodes.Item(3).InnerText = Request["txttopdistance"].Trim();
+                    xe1.ParentNode.ChildNodes.Item(4).InnerText = Request["rdqq"].Trim();
+                    xe1.ParentNode.ChildNodes.Item(5).InnerText = Request["rdalww"].Trim();
+                    xe1.ParentNode.ChildNodes.Item(6).InnerText = Request["rdmsn"].Trim();
+                    xe1.ParentNode.ChildNodes.Item(7).InnerText = Request["txtcontactsetintro"].Trim();
                     
                 }
 
             }
-            xmlDoc.Save(newpinlumu);
+            xmlDoc.Save(readpath);
             RegisterStartupScript("page", "window.location.href='addcontactset.aspx';", "成功执行");
         }
         catch

@@ -67,16 +67,16 @@ public partial class System_addfriend : SystemPage
                 {
                     // The saved name is the RandomCreator value plus the slot index plus the
                     // original extension, e.g. slot 0 with ".png" gives that value + "0.png".
-                    string Fildname = RandomCreator.CreateRandomByDateTime() + i.ToString();
+                    string newname = RandomCreator.CreateRandomByDateTime() + i.ToString();
                     // IsImageFile has already required one of its extensions, so a dot is present.
-                    string Fildleixing = fName.Substring(fName.LastIndexOf("."));
-                    string UpLoadFile1 = "UploadImg";
-                    if (!Directory.Exists(this.Server.MapPath("..\\") + "\\" + UpLoadFile1))
+                    string extension = fName.Substring(fName.LastIndexOf("."));
+                    string savePath = "UploadImg";
+                    if (!Directory.Exists(this.Server.MapPath("..\\") + "\\" + savePath))
                     {
-                        Directory.CreateDirectory(this.Server.MapPath("..\\") + "\\" + UpLoadFile1);
+                        Directory.CreateDirectory(this.Server.MapPath("..\\") + "\\" + savePath);
                     }
-                    uploadFiles[i].SaveAs(Server.MapPath("..\\\\UploadImg\\" + Fildname + Fildleixing));
-                    LinkInfoPic = Fildname + Fildleixing;
+                    uploadFiles[i].SaveAs(Server.MapPath("..\\\\UploadImg\\" + newname + extension));
+                    LinkInfoPic = newname + extension;
                 }
                 else
                 {

@@ -121,12 +121,12 @@ public partial class System_additem : SystemPage
                 }
                 try
                 {
-                    string rs1;
+                    string remark;
                     DataTable tblsame;
                     if (yiRequest.GetString2("update") != "")
                     {
-                        rs1 = "ItemFolder ='" + txtItemFolder.Text.Trim().Replace("'", "''") + "' and ItemId <> " + yiRequest.GetInt("id", 0) + "";
-                        tblsame = bllitem.GetItemByRemark(rs1);
+                        remark = "ItemFolder ='" + txtItemFolder.Text.Trim().Replace("'", "''") + "' and ItemId <> " + yiRequest.GetInt("id", 0) + "";
+                        tblsame = bllitem.GetItemByRemark(remark);
                         if (Array.Exists(tblsame.Select(), row => txtStaticPage.Text.Trim() == row["StaticPage"].ToString().Trim()))
                         {
                             flag = false;
@@ -135,8 +135,8 @@ public partial class System_additem : SystemPage
                     }
                     else
                     {
-                        rs1 = "ItemFolder ='" + txtItemFolder.Text.Trim().Replace("'", "''") + "'";
-                        tblsame = bllitem.GetItemByRemark(rs1);
+                        remark = "ItemFolder ='" + txtItemFolder.Text.Trim().Replace("'", "''") + "'";
+                        tblsame = bllitem.GetItemByRemark(remark);
                         if (Array.Exists(tblsame.Select(), row => txtStaticPage.Text.Trim() == row["StaticPage"].ToString().Trim()))
                         {
                             flag = false;

@@ -35,13 +35,13 @@ public partial class System_addpagestatic : Company.COMM.SystemPage
         string strlist = yiRequest.GetString2("listformat");
         string strinfo = yiRequest.GetString2("infoformat");
         string strpage = yiRequest.GetString2("pageformat");
-        string strproduct1 = yiRequest.GetString2("productwidth");
-        string strproduct2 = yiRequest.GetString2("productheight");
-        string strimage1 = yiRequest.GetString2("imagewidth");
-        string strimage2 = yiRequest.GetString2("imageheight");
+        string strproductwidth = yiRequest.GetString2("productwidth");
+        string strproductheight = yiRequest.GetString2("productheight");
+        string strimagewidth = yiRequest.GetString2("imagewidth");
+        string strimageheight = yiRequest.GetString2("imageheight");
         string strunlockbuy = yiRequest.GetString2("unlockbuy");
-        string strflash1 = yiRequest.GetString2("flashwidth");
-        string strflash2 = yiRequest.GetString2("flashheight");
+        string strflashwidth = yiRequest.GetString2("flashwidth");
+        string strflashheight = yiRequest.GetString2("flashheight");
         string strpagenews= yiRequest.GetString2("pagenewslist");
 
 
@@ -55,13 +55,13 @@ public partial class System_addpagestatic : Company.COMM.SystemPage
         handlexml.EditXMLPara("PageStation.Config", "page", "listformat", strlist);
         handlexml.EditXMLPara("PageStation.Config", "page", "infoformat", strinfo); 
         handlexml.EditXMLPara("PageStation.Config", "page", "pageformat", strpage);
-        handlexml.EditXMLPara("PageStation.Config", "page", "productwidth", strproduct1);
-        handlexml.EditXMLPara("PageStation.Config", "page", "productheight", strproduct2);
-        handlexml.EditXMLPara("PageStation.Config", "page", "imagewidth", strimage1);
-        handlexml.EditXMLPara("PageStation.Config", "page", "imageheight", strimage2);
+        handlexml.EditXMLPara("PageStation.Config", "page", "productwidth", strproductwidth);
+        handlexml.EditXMLPara("PageStation.Config", "page", "productheight", strproductheight);
+        handlexml.EditXMLPara("PageStation.Config", "page", "imagewidth", strimagewidth);
+        handlexml.EditXMLPara("PageStation.Config", "page", "imageheight", strimageheight);
         handlexml.EditXMLPara("PageStation.Config", "page", "unlockbuy", strunlockbuy);
-        handlexml.EditXMLPara("PageStation.Config", "page", "flashwidth", strflash1);
-        handlexml.EditXMLPara("PageStation.Config", "page", "flashheight", strflash2);
+        handlexml.EditXMLPara("PageStation.Config", "page", "flashwidth", strflashwidth);
+        handlexml.EditXMLPara("PageStation.Config", "page", "flashheight", strflashheight);
         handlexml.EditXMLPara("PageStation.Config", "page", "pagenewslist", strpagenews);
         base.RegisterStartupScript("page", "window.location.href='addpagestatic.aspx';", "成功执行");
         return;

@@ -35,16 +35,16 @@ public partial class System_adduserinfo : SystemPage
         DataTable dt = bllfield.GetFieldByType(9);
 
         string strinfocolumn = "UserName,UserPassword";
-        string str_item = "@UserName,@UserPassword";
+        string strinfoparam = "@UserName,@UserPassword";
         for (int k = 0; k < dt.Rows.Count; k++)
         {
             if (dt.Rows[k]["FieldName"].ToString().Trim() != "AddTime" && dt.Rows[k]["FieldName"].ToString().Trim() != "ClickNum")
             {
                 strinfocolumn = strinfocolumn + "," + dt.Rows[k]["FieldName"].ToString().Trim();
-                str_item = str_item + ",@" + dt.Rows[k]["FieldName"].ToString().Trim();
+                strinfoparam = strinfoparam + ",@" + dt.Rows[k]["FieldName"].ToString().Trim();
             }
         }
-        int i = ReIntInsTable("UserInfo", strinfocolumn, str_item, dt);
+        int i = ReIntInsTable("UserInfo", strinfocolumn, strinfoparam, dt);
         if (i > 0)
         {
             RegisterStartupScript("page", "window.location.href='userinfolist.aspx'", "成功执行");

@@ -99,15 +99,15 @@ public partial class System_addwartmark : SystemPage
                 string fName = uploadFiles[i].FileName.Substring(uploadFiles[i].FileName.LastIndexOf("\\") + 1);
                 if (fName != "" && IsImageFile(fName))
                 {
-                    string Fildname = RandomCreator.CreateRandomByDateTime() + i.ToString();
-                    string Fildleixing = fName.Substring(fName.LastIndexOf("."));
-                    string UpLoadFile1 = "UploadImg";
-                    if (!Directory.Exists(Context.Server.MapPath("..\\") + "\\" + UpLoadFile1))
+                    string newname = RandomCreator.CreateRandomByDateTime() + i.ToString();
+                    string extension = fName.Substring(fName.LastIndexOf("."));
+                    string savePath = "UploadImg";
+                    if (!Directory.Exists(Context.Server.MapPath("..\\") + "\\" + savePath))
                     {
-                        Directory.CreateDirectory(Context.Server.MapPath("..\\") + "\\" + UpLoadFile1);
+                        Directory.CreateDirectory(Context.Server.MapPath("..\\") + "\\" + savePath);
                     }
-                    uploadFiles[i].SaveAs(Server.MapPath("..\\\\UploadImg\\" + Fildname + Fildleixing));
-                    txtWatemarkImgUrl = Fildname + Fildleixing;
+                    uploadFiles[i].SaveAs(Server.MapPath("..\\\\UploadImg\\" + newname + extension));
+                    txtWatemarkImgUrl = newname + extension;
                 }
                 else
                 {

@@ -21,9 +21,9 @@ public partial class System_contactlist : SystemPage
                 return;
             }            
             string readpath=HttpContext.Current.Server.MapPath("../Xml/contact.config");
-            System.Xml.XmlDocument xmlnews =new System.Xml.XmlDocument();
-            xmlnews.Load(readpath);
-            System.Xml.XmlNode xmlrow=xmlnews.SelectSingleNode("companycontact");
+            System.Xml.XmlDocument xmlcontact =new System.Xml.XmlDocument();
+            xmlcontact.Load(readpath);
+            System.Xml.XmlNode xmlrow=xmlcontact.SelectSingleNode("companycontact");
             System.Xml.XmlNodeList nlrow;
             System.Xml.XmlNodeList nlcon = xmlrow.ChildNodes;
             string[] idlist;
@@ -41,7 +41,7 @@ public partial class System_contactlist : SystemPage
                     }
                 }
             }
-            xmlnews.Save(readpath);
+            xmlcontact.Save(readpath);
         }        
     }
     public string Recontactlist()
@@ -50,9 +50,9 @@ public partial class System_contactlist : SystemPage
         DataTable tblnews;
         string readpath = HttpContext.Current.Server.MapPath("../Xml/contact.config");
         System.IO.StreamReader sr = new System.IO.StreamReader(readpath, System.Text.Encoding.GetEncoding("GB2312"));
-        System.Xml.XmlDataDocument nrldoc = new System.Xml.XmlDataDocument();
-        nrldoc.DataSet.ReadXml(sr);
-        tblnews = nrldoc.DataSet.Tables[0];
+        System.Xml.XmlDataDocument xmldoc = new System.Xml.XmlDataDocument();
+        xmldoc.DataSet.ReadXml(sr);
+        tblnews = xmldoc.DataSet.Tables[0];
         for (int i = 0; i < tblnews.Rows.Count; i++)
         {
             reitemlist += "<tr class=\"tdbg\" align=\"center\" onmouseout=\"this.style.backgroundColor=''\" onmouseover=\"this.style.backgroundColor='#bfdfff'\">\r\n";
@@ -74,7 +74,7 @@ public partial class System_contactlist : SystemPage
         {
             pbComment.RecordCount = 0;
         }
-        nrldoc = null;
+        xmldoc = null;
         sr.Close();
         return reitemlist;
     }

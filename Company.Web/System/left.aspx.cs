@@ -22,9 +22,9 @@ public partial class System_left : System.Web.UI.Page
     {
         bool CheckFlag = false;
         int adminId = int.Parse(new SetCookie().selGetCookies(HttpContext.Current.Request.Cookies["htpAdminId"], "valAdminId").Trim());
-        string cheString = new Admin().GetAdmin("AdminId=" + adminId + "").Rows[0]["AdminColumnpower"].ToString().Trim();
-        string analyString = new Admin().GetAdmin("AdminId=" + adminId + "").Rows[0]["AdminIntropower"].ToString().Trim();
-        string[] strArr = cheString.Split(',');
+        string columnpower = new Admin().GetAdmin("AdminId=" + adminId + "").Rows[0]["AdminColumnpower"].ToString().Trim();
+        string intropower = new Admin().GetAdmin("AdminId=" + adminId + "").Rows[0]["AdminIntropower"].ToString().Trim();
+        string[] strArr = columnpower.Split(',');
         foreach (string ss in strArr)
         {
             if (ss.Trim() == str.Trim())
@@ -32,11 +32,11 @@ public partial class System_left : System.Web.UI.Page
                 CheckFlag = true;
             }
         }
-        if (cheString == "1")
+        if (columnpower == "1")
         {
             CheckFlag = true;
         }
-        if (analyString == "1")
+        if (intropower == "1")
         {
             CheckFlag = false;
         }

@@ -16,20 +16,20 @@ public partial class System_mg_templatesimg : SystemPage
         if (!Page.IsPostBack)
         {
             //先删除所有文件
-            string newfilepatha = HttpContext.Current.Server.MapPath("../") + "System/tempimg";
-            Company.COMM.handfile.DeFile(newfilepatha);
+            string tempfolder = HttpContext.Current.Server.MapPath("../") + "System/tempimg";
+            Company.COMM.handfile.DeFile(tempfolder);
 
             string path = Company.COMM.RandomCreator.CreateRandomByDateTime();
-            string oldfilepath = HttpContext.Current.Server.MapPath("../") + "System/tempimg/" + path + ".jpg";
-            string oldruurlpath = HttpContext.Current.Server.MapPath(this.RestrImgUrl());
-            if (!IsInsideFolder(oldruurlpath, HttpContext.Current.Server.MapPath("../") + "templates"))
+            string thumbpath = HttpContext.Current.Server.MapPath("../") + "System/tempimg/" + path + ".jpg";
+            string imagepath = HttpContext.Current.Server.MapPath(this.RestrImgUrl());
+            if (!IsInsideFolder(imagepath, HttpContext.Current.Server.MapPath("../") + "templates"))
             {
                 Response.Redirect("mg_templatestree.aspx");
                 return;
             }
            
 
-            Company.COMM.handimg.MakeThumbnail(oldruurlpath, oldfilepath, 200, 200);
+            Company.COMM.handimg.MakeThumbnail(imagepath, thumbpath, 200, 200);
 
             templateimg = "<img src=\"../System/tempimg/" + path + ".jpg\" />";
 

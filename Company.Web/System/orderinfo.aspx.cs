@@ -10,23 +10,23 @@ using Company.BLL;
 
 public partial class System_orderinfo : SystemPage
 {
-    public string stroderinfo;
+    public string strorderinfo;
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        stroderinfo = StrOrderInfo(int.Parse(Request["id"].Trim()));
+        strorderinfo = StrOrderInfo(int.Parse(Request["id"].Trim()));
     }
 
     //生成订单管理详细----------------------------
     private String StrOrderInfo(Int32 orderlistid)
     {
         String returninfo = "";
-        DataTable dtorderliset = new InTable().GetMod(10, "OrderListId=" + orderlistid + "", 0, 0);
+        DataTable dtorderlist = new InTable().GetMod(10, "OrderListId=" + orderlistid + "", 0, 0);
 
         returninfo += "<tr class=\"tdbg\">";
         returninfo += "<td class=\"tdbgleft\">用户：</td>";
         string strUserID = "";
-        if (dtorderliset.Rows[0]["UserID"].ToString().Trim().Length > 10)
+        if (dtorderlist.Rows[0]["UserID"].ToString().Trim().Length > 10)
         {
             strUserID = "未注册用户";
         }
@@ -40,9 +40,9 @@ public partial class System_orderinfo : SystemPage
         returninfo += "<tr class=\"tdbg\">";
         returninfo += "<td class=\"tdbgleft\">定购订单：</td>";
         string strShopID = "";
-        string shopID = dtorderliset.Rows[0]["ShopID"].ToString().Trim();
+        string shopID = dtorderlist.Rows[0]["ShopID"].ToString().Trim();
         string[] shopidarr = shopID.Split(',');
-        string shopNum = dtorderliset.Rows[0]["ShopNum"].ToString().Trim();
+        string shopNum = dtorderlist.Rows[0]["ShopNum"].ToString().Trim();
         string[] shopnumarr = shopNum.Split(',');
         for(int i=0;i<shopidarr.Length;i++)
         {
@@ -70,7 +70,7 @@ public partial class System_orderinfo : SystemPage
 
         returninfo += "<tr class=\"tdbg\">";
         returninfo += "<td class=\"tdbgleft\">总价：</td>";
-        returninfo = returninfo + "<td>" + dtorderliset.Rows[0]["Price"].ToString().Trim() + "</td>";
+        returninfo = returninfo + "<td>" + dtorderlist.Rows[0]["Price"].ToString().Trim() + "</td>";
         returninfo += "</tr>";
         DataTable dtField = new Field().GetFieldByType(10);
 
@@ -79,12 +79,12 @@ public partial class System_orderinfo : SystemPage
         dtnew.Rows.Clear();
         foreach (DataRow dr in drs)
         {
-            DataRow turtlerow = dtnew.NewRow(); // 构造该行的一个副本
-            for (int a = 0; a < turtlerow.Table.Columns.Count; a++)
+            DataRow newrow = dtnew.NewRow(); // 构造该行的一个副本
+            for (int a = 0; a < newrow.Table.Columns.Count; a++)
             {
-                turtlerow[a] = dr[a];
+                newrow[a] = dr[a];
             }
-            dtnew.Rows.Add(turtlerow);
+            dtnew.Rows.Add(newrow);
         }
 
         for (int j = 0; j < dtnew.Rows.Count; j++)
@@ -93,13 +93,13 @@ public partial class System_orderinfo : SystemPage
             {
                 returninfo += "<tr class=\"tdbg\">";
                 returninfo = returninfo + "<td class=\"tdbgleft\">" + dtnew.Rows[j]["FieldMarker"].ToString().Trim() + "：</td>";
-                returninfo = returninfo + "<td>" + HttpUtility.HtmlEncode(dtorderliset.Rows[0][dtnew.Rows[j]["FieldName"].ToString().Trim()].ToString().Trim()) + "</td>";
+                returninfo = returninfo + "<td>" + HttpUtility.HtmlEncode(dtorderlist.Rows[0][dtnew.Rows[j]["FieldName"].ToString().Trim()].ToString().Trim()) + "</td>";
                 returninfo += "</tr>";
             }
         }
         returninfo += "<tr class=\"tdbg\">";
         returninfo += "<td class=\"tdbgleft\">下单日期：</td>";
-        returninfo = returninfo + "<td>" + dtorderliset.Rows[0]["AddTime"].ToString().Trim() + "</td>";
+        returninfo = returninfo + "<td>" + dtorderlist.Rows[0]["AddTime"].ToString().Trim() + "</td>";
         returninfo += "</tr>";
         return returninfo;
 

@@ -30,12 +30,10 @@ public partial class System_userInfo : SystemPage
         }
         //完全编辑构件与字段的绑定
         DataTable dt = bllfield.GetFieldByType(9);
-        string Filed = "";
-        string Html = "";
 
         //密码留空时保留原密码
-        Filed = Request["txtUserPassword"].Trim() == "" ? "UserName" : "UserName,UserPassword";
-        Html = Request["txtUserPassword"].Trim() == "" ? "@UserName" : "@UserName,@UserPassword";
+        string strfield = Request["txtUserPassword"].Trim() == "" ? "UserName" : "UserName,UserPassword";
+        string strparam = Request["txtUserPassword"].Trim() == "" ? "@UserName" : "@UserName,@UserPassword";
         for (int i = 0; i < dt.Rows.Count; i++)
         {
             if ((dt.Rows[i]["FieldName"].ToString().Trim() == "AddTime") || (dt.Rows[i]["FieldName"].ToString().Trim() == "ClickNum"))
@@ -43,11 +41,11 @@ public partial class System_userInfo : SystemPage
             }
             else
             {
-                Filed = Filed + "," + dt.Rows[i]["FieldName"].ToString().Trim();
-                Html = Html + "," + "@" + dt.Rows[i]["FieldName"].ToString().Trim();
+                strfield = strfield + "," + dt.Rows[i]["FieldName"].ToString().Trim();
+                strparam = strparam + "," + "@" + dt.Rows[i]["FieldName"].ToString().Trim();
             }
         }
-        if (ReInsUpTable("UserInfo", "UserInfoId", Html, Filed, int.Parse(Request["userid"].Trim()),dt)>0)
+        if (ReInsUpTable("UserInfo", "UserInfoId", strparam, strfield, int.Parse(Request["userid"].Trim()),dt)>0)
         {
             RegisterStartupScript("page", "window.location.href='userInfo.aspx?userid=" + int.Parse(Request["userid"].Trim()) + "';", "成功执行");
         }
@@ -65,13 +63,13 @@ public partial class System_userInfo : SystemPage
                 {
                     string TableText = "";
                     string[] TableField = TableInfo.Split(',');
-                    string[] TableHtml = ATableInfo.Split(',');
+                    string[] TableParam = ATableInfo.Split(',');
                     for (int i = 0; i < TableField.Length; i++)
                     {
                         if (i == TableField.Length - 1)
-                            TableText += TableField[i].Trim() + "=" + TableHtml[i].Trim();
+                            TableText += TableField[i].Trim() + "=" + TableParam[i].Trim();
                         else
-                            TableText += TableField[i].Trim() + "=" + TableHtml[i].Trim() + ",";
+                            TableText += TableField[i].Trim() + "=" + TableParam[i].Trim() + ",";
                     }
                     string strSql = "update " + Table + " set " + TableText + " where " + TableId + "=" + id + "";
 

@@ -2,7 +2,7 @@
 <html>
 <body>
 <table>
-<%= stroderinfo %>
+<%= strorderinfo %>
 </table>
 </body>
 </html>
