@@ -24,7 +24,7 @@ namespace ASP {
             for (int i = 0; (i < codeCount); i++)
             {
                 rand.GetBytes(buffer);
-                int t = (int)(BitConverter.ToUInt32(buffer, 0) % 35);
+                int t = (int)(BitConverter.ToUInt32(buffer, 0) % allCharArray.Length);
                 if ((temp == t))
                 {
                     return CreateRandomCode(codeCount);
