@@ -200,23 +200,23 @@ public partial class System_additem : SystemPage
     /// </summary>
     public void BindItem()
     {
-        DataTable tblnews = bllitem.GetItemById(yiRequest.GetInt("id", 0));
-        txtItemName.Text = tblnews.Rows[0]["ItemName"].ToString().Trim();
-        rblDisplay.SelectedValue = tblnews.Rows[0]["Display"].ToString().Trim();
-        if (tblnews.Rows[0]["OpenModel"].ToString().Trim() == "1")
+        DataTable tblitem = bllitem.GetItemById(yiRequest.GetInt("id", 0));
+        txtItemName.Text = tblitem.Rows[0]["ItemName"].ToString().Trim();
+        rblDisplay.SelectedValue = tblitem.Rows[0]["Display"].ToString().Trim();
+        if (tblitem.Rows[0]["OpenModel"].ToString().Trim() == "1")
         {
             cbOpenModel.Checked = true;
         }
-        rblItemAttribute.SelectedValue = tblnews.Rows[0]["ItemAttribute"].ToString().Trim();
-        txtItemUrl.Text = tblnews.Rows[0]["ItemUrl"].ToString().Trim();
-        txtOrder.Text = tblnews.Rows[0]["ItemOrder"].ToString().Trim();
-        txtItemFolder.Text = tblnews.Rows[0]["ItemFolder"].ToString().Trim();
-        txtStaticPage.Text = tblnews.Rows[0]["StaticPage"].ToString().Trim();
-        txtSeoKeyword.Text = tblnews.Rows[0]["SeoKeyword"].ToString().Trim();
-        txtSeoDescription.Text = tblnews.Rows[0]["SeoDescription"].ToString().Trim();
-        ItemSmallTypePage = tblnews.Rows[0]["ItemSmallType"].ToString().Trim();
-        ItemTypePage = tblnews.Rows[0]["ItemType"].ToString().Trim();
-        if (tblnews.Rows[0]["ItemAttribute"].ToString().Trim() == "2")//不为本站栏目 隐藏静态页面名和文件路径
+        rblItemAttribute.SelectedValue = tblitem.Rows[0]["ItemAttribute"].ToString().Trim();
+        txtItemUrl.Text = tblitem.Rows[0]["ItemUrl"].ToString().Trim();
+        txtOrder.Text = tblitem.Rows[0]["ItemOrder"].ToString().Trim();
+        txtItemFolder.Text = tblitem.Rows[0]["ItemFolder"].ToString().Trim();
+        txtStaticPage.Text = tblitem.Rows[0]["StaticPage"].ToString().Trim();
+        txtSeoKeyword.Text = tblitem.Rows[0]["SeoKeyword"].ToString().Trim();
+        txtSeoDescription.Text = tblitem.Rows[0]["SeoDescription"].ToString().Trim();
+        ItemSmallTypePage = tblitem.Rows[0]["ItemSmallType"].ToString().Trim();
+        ItemTypePage = tblitem.Rows[0]["ItemType"].ToString().Trim();
+        if (tblitem.Rows[0]["ItemAttribute"].ToString().Trim() == "2")//不为本站栏目 隐藏静态页面名和文件路径
         {
             nolinkhidden.Visible = false;
             nolinkhidden2.Visible = false;

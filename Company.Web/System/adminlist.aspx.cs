@@ -42,18 +42,18 @@ public partial class System_adminlist : SystemPage
     /// <returns></returns>
     private string ReBindAdminList()
     {
-        DataTable tblnews = blladmin.GetAdminPage(Remark, pbComment.CurrentPage - 1, pbComment.PageSize);
+        DataTable tbladmin = blladmin.GetAdminPage(Remark, pbComment.CurrentPage - 1, pbComment.PageSize);
         string reitemlist = "";
-        for (int i = 0; i < tblnews.Rows.Count; i++)
+        for (int i = 0; i < tbladmin.Rows.Count; i++)
         {
             reitemlist += "<tr class=\"tdbg\" align=\"center\" onmouseout=\"this.style.backgroundColor=''\" onmouseover=\"this.style.backgroundColor='#bfdfff'\">\r\n";
-            reitemlist += "<td align=\"center\"><input name='id' type='checkbox' onClick='unselectall()' id='id' value='" + tblnews.Rows[i][0].ToString().Trim() + "'></td>\r\n";
-            reitemlist += "<td align=\"center\">" + tblnews.Rows[i][0].ToString().Trim() + "</td>\r\n";
-            reitemlist += "<td align=\"center\">" + HttpUtility.HtmlEncode(tblnews.Rows[i]["AminName"].ToString().Trim()) + "</td>\r\n";
-            reitemlist += "<td align=\"center\">" + HttpUtility.HtmlEncode(tblnews.Rows[i]["LoginNum"].ToString().Trim()) + "</td>\r\n";
-            reitemlist += "<td align=\"center\">" + HttpUtility.HtmlEncode(tblnews.Rows[i]["EndTime"].ToString().Trim()) + "</td>\r\n";
-            reitemlist += "<td align=\"center\">" + HttpUtility.HtmlEncode(tblnews.Rows[i]["EndIp"].ToString().Trim()) + "</td>\r\n";
-            reitemlist += "<td>[<a href=\"addadmin.aspx?id=" + tblnews.Rows[i][0].ToString().Trim() + "\"  class=\"handle\">详情*修改</a>]&nbsp;&nbsp;[<a href=\"DelContent.aspx?id=" + tblnews.Rows[i][0].ToString().Trim() + "&tablename=Admin&tableid=AdminId\" onclick=\"{if(confirm('确定要删除选中的信息吗?一旦删除将不可恢复!')){return true;}return false;}\" class=\"handle\">删除</a>]</td>\r\n";
+            reitemlist += "<td align=\"center\"><input name='id' type='checkbox' onClick='unselectall()' id='id' value='" + tbladmin.Rows[i][0].ToString().Trim() + "'></td>\r\n";
+            reitemlist += "<td align=\"center\">" + tbladmin.Rows[i][0].ToString().Trim() + "</td>\r\n";
+            reitemlist += "<td align=\"center\">" + HttpUtility.HtmlEncode(tbladmin.Rows[i]["AminName"].ToString().Trim()) + "</td>\r\n";
+            reitemlist += "<td align=\"center\">" + HttpUtility.HtmlEncode(tbladmin.Rows[i]["LoginNum"].ToString().Trim()) + "</td>\r\n";
+            reitemlist += "<td align=\"center\">" + HttpUtility.HtmlEncode(tbladmin.Rows[i]["EndTime"].ToString().Trim()) + "</td>\r\n";
+            reitemlist += "<td align=\"center\">" + HttpUtility.HtmlEncode(tbladmin.Rows[i]["EndIp"].ToString().Trim()) + "</td>\r\n";
+            reitemlist += "<td>[<a href=\"addadmin.aspx?id=" + tbladmin.Rows[i][0].ToString().Trim() + "\"  class=\"handle\">详情*修改</a>]&nbsp;&nbsp;[<a href=\"DelContent.aspx?id=" + tbladmin.Rows[i][0].ToString().Trim() + "&tablename=Admin&tableid=AdminId\" onclick=\"{if(confirm('确定要删除选中的信息吗?一旦删除将不可恢复!')){return true;}return false;}\" class=\"handle\">删除</a>]</td>\r\n";
             reitemlist += "</tr>\r\n";
         }
         return reitemlist;

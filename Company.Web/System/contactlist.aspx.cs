@@ -47,28 +47,28 @@ public partial class System_contactlist : SystemPage
     public string Recontactlist()
     {
         string reitemlist = "";
-        DataTable tblnews;
+        DataTable tblcontact;
         string readpath = HttpContext.Current.Server.MapPath("../Xml/contact.config");
         System.IO.StreamReader sr = new System.IO.StreamReader(readpath, System.Text.Encoding.GetEncoding("GB2312"));
         System.Xml.XmlDataDocument xmldoc = new System.Xml.XmlDataDocument();
         xmldoc.DataSet.ReadXml(sr);
-        tblnews = xmldoc.DataSet.Tables[0];
-        for (int i = 0; i < tblnews.Rows.Count; i++)
+        tblcontact = xmldoc.DataSet.Tables[0];
+        for (int i = 0; i < tblcontact.Rows.Count; i++)
         {
             reitemlist += "<tr class=\"tdbg\" align=\"center\" onmouseout=\"this.style.backgroundColor=''\" onmouseover=\"this.style.backgroundColor='#bfdfff'\">\r\n";
-            reitemlist += "<td align=\"center\"><input name='id' type='checkbox' onClick='unselectall()' id='id' value='" + HttpUtility.HtmlEncode(tblnews.Rows[i][0].ToString().Trim()).Replace("'", "&#39;") + "'></td>\r\n";            
-            reitemlist += "<td align=\"center\">" + HttpUtility.HtmlEncode(tblnews.Rows[i][0].ToString().Trim()) + "</td>\r\n";
-            reitemlist += "<td align=\"center\">" + HttpUtility.HtmlEncode(tblnews.Rows[i][2].ToString().Trim()) + "</td>\r\n";
-            reitemlist += "<td align=\"center\">" + HttpUtility.HtmlEncode(tblnews.Rows[i][1].ToString().Trim()) + "</td>\r\n";
-            reitemlist += "<td align=\"center\">" + HttpUtility.HtmlEncode(tblnews.Rows[i][3].ToString().Trim()) + "</td>\r\n";
-            reitemlist += "<td align=\"center\">" + HttpUtility.HtmlEncode(tblnews.Rows[i][4].ToString().Trim()) + "</td>\r\n";
-            reitemlist += "<td align=\"center\">" + HttpUtility.HtmlEncode(tblnews.Rows[i][5].ToString().Trim()) + "</td>\r\n";
-            reitemlist += "<td align=\"center\">[<a href=\"addcontact.aspx?id=" + HttpUtility.UrlEncode(tblnews.Rows[i][0].ToString().Trim()) + "\" class=\"handle\">编辑</a>]&nbsp;&nbsp;[<a href=\"contactlist.aspx?delid=" + HttpUtility.UrlEncode(tblnews.Rows[i][0].ToString().Trim()) + "\" onclick=\"{if(confirm('确定要删除选中的信息吗?一旦删除将不可恢复!')){return true;}return false;}\"class=\"handle\">删除</a>]</td>\r\n";
+            reitemlist += "<td align=\"center\"><input name='id' type='checkbox' onClick='unselectall()' id='id' value='" + HttpUtility.HtmlEncode(tblcontact.Rows[i][0].ToString().Trim()).Replace("'", "&#39;") + "'></td>\r\n";            
+            reitemlist += "<td align=\"center\">" + HttpUtility.HtmlEncode(tblcontact.Rows[i][0].ToString().Trim()) + "</td>\r\n";
+            reitemlist += "<td align=\"center\">" + HttpUtility.HtmlEncode(tblcontact.Rows[i][2].ToString().Trim()) + "</td>\r\n";
+            reitemlist += "<td align=\"center\">" + HttpUtility.HtmlEncode(tblcontact.Rows[i][1].ToString().Trim()) + "</td>\r\n";
+            reitemlist += "<td align=\"center\">" + HttpUtility.HtmlEncode(tblcontact.Rows[i][3].ToString().Trim()) + "</td>\r\n";
+            reitemlist += "<td align=\"center\">" + HttpUtility.HtmlEncode(tblcontact.Rows[i][4].ToString().Trim()) + "</td>\r\n";
+            reitemlist += "<td align=\"center\">" + HttpUtility.HtmlEncode(tblcontact.Rows[i][5].ToString().Trim()) + "</td>\r\n";
+            reitemlist += "<td align=\"center\">[<a href=\"addcontact.aspx?id=" + HttpUtility.UrlEncode(tblcontact.Rows[i][0].ToString().Trim()) + "\" class=\"handle\">编辑</a>]&nbsp;&nbsp;[<a href=\"contactlist.aspx?delid=" + HttpUtility.UrlEncode(tblcontact.Rows[i][0].ToString().Trim()) + "\" onclick=\"{if(confirm('确定要删除选中的信息吗?一旦删除将不可恢复!')){return true;}return false;}\"class=\"handle\">删除</a>]</td>\r\n";
             reitemlist += "</tr>\r\n";
         }
         try
         {
-            pbComment.RecordCount = tblnews.Rows.Count;
+            pbComment.RecordCount = tblcontact.Rows.Count;
         }
         catch
         {
